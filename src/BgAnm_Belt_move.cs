@@ -1,0 +1,40 @@
+/// <summary>
+/// Static state is shared by every instance, so several belts all advance one timer and snap back
+/// together.
+/// </summary>
+[System.Serializable]
+public class BgAnm_Belt_move : UnityEngine.MonoBehaviour
+{
+	[System.NonSerialized]
+	public static float beltmov;
+	
+	[System.NonSerialized]
+	public static UnityEngine.Vector3 nowPosition;
+	
+	[System.NonSerialized]
+	public static UnityEngine.Vector3 startPosition;
+	
+	public virtual void Start()
+	{
+		nowPosition = transform.position;
+		startPosition = transform.position;
+	}
+	
+	public virtual void Update()
+	{
+		beltmov += UnityEngine.Time.deltaTime;
+		nowPosition += UnityEngine.Vector3.right * UnityEngine.Time.deltaTime;
+		// Every 0.6 s of accumulated time the belt jumps back to its start, giving a looping
+		// conveyor.
+		if (!(beltmov <= 0.6f))
+		{
+			nowPosition = startPosition;
+			beltmov = 0;
+		}
+		transform.position = nowPosition;
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,119 @@
+[System.Serializable]
+public partial class Localization : UnityEngine.MonoBehaviour
+{
+	[System.NonSerialized]
+	private static Localization instance;
+	
+	[System.NonSerialized]
+	private static UnityEngine.SystemLanguage language;
+	
+	public UnityEngine.SystemLanguage defalutLanguage;
+	
+	public UnityEngine.SystemLanguage debugLanguage;
+	
+	[UnityEngine.HideInInspector]
+	public System.Collections.Hashtable localStringHash;
+	
+	public LocalStringSet[] localStringSets;
+	
+	/// <summary>
+	/// Keeps the first instance alive across scenes and destroys any later duplicates.
+	/// </summary>
+	public virtual void Awake()
+	{
+		if (instance == null)
+		{
+			instance = this;
+			UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
+			init();
+		}
+		else
+		{
+			UnityEngine.Object.Destroy(this.gameObject);
+		}
+	}
+	
+	public static Localization getInstance()
+	{
+		return instance;
+	}
+	
+	public virtual void init()
+	{
+		Localization self = this;
+		if (instance == null)
+		{
+			instance = this;
+		}
+		else if (instance != this)
+		{
+			return;
+		}
+
+		// debugLanguage overrides the device language only in the editor.
+		if (UnityEngine.Application.isEditor && debugLanguage != UnityEngine.SystemLanguage.Unknown)
+		{
+			setLanguage(debugLanguage);
+		}
+		else
+		{
+			setLanguage(UnityEngine.Application.systemLanguage);
+		}
+
+		localStringHash = new System.Collections.Hashtable();
+		{
+			int _from = 0;
+			int _to = UnityScript.Lang.Extensions.get_length(localStringSets);
+		
+			int i;
+			for (i = _from; i < _to; i++)
+			{
+				// Tables are keyed by language name, and parseText turns each text asset into a
+				// table.
+				localStringHash[((System.Enum)localStringSets[i].language).ToString()] = self.parseText(localStringSets[i].localStrings);
+			}
+		}
+
+	}
+	
+	public static object getString(string key)
+	{
+		System.Collections.Hashtable langHash = (System.Collections.Hashtable) null;
+		// Throws if instance is null, so Awake must run before any lookups.
+		object entry = instance.localStringHash[((System.Enum)language).ToString()];
+		if (!(entry is System.Collections.Hashtable)) entry = Boo.Lang.Runtime.RuntimeServices.Coerce(entry, typeof(System.Collections.Hashtable));
+		langHash = (System.Collections.Hashtable) entry;
+		// Missing or falsy entries come back as empty strings.
+		return !Boo.Lang.Runtime.RuntimeServices.ToBool(langHash[key]) ? string.Empty : langHash[key];
+	}
+	
+	public static UnityEngine.SystemLanguage getLanguage()
+	{
+		return language;
+	}
+	
+	public static void setLanguage(UnityEngine.SystemLanguage lang)
+	{
+		// Falls back to defalutLanguage when no string set matches the requested language.
+		int i = 0;
+		LocalStringSet[] _local = instance.localStringSets;
+		for (int _local_length = _local.Length; i < _local_length; i++)
+		{
+			if (_local[i].language == lang)
+			{
+				language = lang;
+				return;
+			}
+		}
+
+		language = instance.defalutLanguage;
+		return;
+	}
+	
+	public static UnityEngine.Material getMaterial(string materialName)
+	{
+		// Loads from Resources/LocalizedMaterials/<language>/<name>; the result is null if not
+		// found.
+		return (UnityEngine.Material) UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("LocalizedMaterials/", ((System.Enum)language).ToString()), "/"), materialName), typeof(UnityEngine.Material));
+	}
+}
