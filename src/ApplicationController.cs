@@ -278,7 +278,7 @@ public class ApplicationController:MonoBehaviour {
 		// Thresholds come from the first vintage recipe for this robot. Rarer robots need fewer
 		// shipments: probability 0.005 gives 10, 0.05 gives 20, 0.2 gives 300, 0.6 gives 1000;
 		// exactly 0.5 gives 300.
-		float probability = (recipeBookVintage.findRecipe(robotId)[0] as Recipe).probability;
+		float probability = (recipeBookVintage.findRecipe(robotId).GetValue(0) as Recipe).probability;
 		return probability < (1/100f) ? 10:
 			   probability < (1/10f) ? 20:
 			   probability > (1/2f) ? 1000:300;
@@ -304,7 +304,7 @@ public class ApplicationController:MonoBehaviour {
 	}
 
 	public int getAchievementUnifiedQuantity (int robotId) {
-		float probability = (recipeBookVintage.findRecipe(robotId)[0] as Recipe).probability;
+		float probability = (recipeBookVintage.findRecipe(robotId).GetValue(0) as Recipe).probability;
 		// Probability 0.005 gives 3, 0.05 gives 5, anything from 0.1 up gives 15.
 		return probability < (1/100f) ? 3:
 			   probability < (1/10f) ? 5:15;

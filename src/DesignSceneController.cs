@@ -116,7 +116,7 @@ public class DesignSceneController : AbstractSceneController {
 	        windowRatio = 640f / Screen.width;
     }
     
-    public override void makePanels(int page) {
+    public virtual void makePanels(int page) {
     	Transform[] panels = new Transform[page];
     	GameObject[] pagers = new GameObject[page];
     	
@@ -161,7 +161,7 @@ public class DesignSceneController : AbstractSceneController {
 	public override void onBackButtonPushed() {
 		if (!app.isTutorial) chengeScene("Menu");
 	}
-	public override void onBackButtonClick() {
+	public virtual void onBackButtonClick() {
 		chengeScene("Menu");
 	}
 	
@@ -169,7 +169,7 @@ public class DesignSceneController : AbstractSceneController {
 	/// Slot i maps straight to the robot at index i; unknown or missing robots get a silhouette of
 	/// robot 0 and a disabled collider so they can't be tapped.
 	/// </summary>
-	public override void updateRobotList() {
+	public virtual void updateRobotList() {
 		for(int i = 0, l = indexItems.Length; i < l; i++) {
 			Transform item = indexItems[i].transform;
 			Transform robotView = item.Find("RobotView");
@@ -207,7 +207,7 @@ public class DesignSceneController : AbstractSceneController {
 	/// Replaces any earlier "Robot" child with a fresh copy, stripped of its physics and AI parts,
 	/// reset to the local origin; the name "Robot" is what onClickItem and Update look up.
 	/// </summary>
-	public override Transform updateRobotView(Transform robotView, Transform robot, bool silhouette) {
+	public virtual Transform updateRobotView(Transform robotView, Transform robot, bool silhouette) {
 		Transform old = robotView.Find("Robot");
 		if (old != null)
 			Destroy(old.gameObject); // 既存のデータは消す
@@ -225,7 +225,7 @@ public class DesignSceneController : AbstractSceneController {
 		return copy;
 	}
 	
-	public override void updateRobotListLabel(GameObject item, int robotNo, string robotName) {
+	public virtual void updateRobotListLabel(GameObject item, int robotNo, string robotName) {
 		UILabel nameLabel = (UILabel)item.transform.Find("NameLabel").GetComponent(typeof(UILabel));
 		UILabel noLabel = (UILabel)item.transform.Find("NoLabel").GetComponent(typeof(UILabel));
 		
@@ -238,7 +238,7 @@ public class DesignSceneController : AbstractSceneController {
 	/// neither moves nor takes touches. The "AI" child must exist, because its collider is read
 	/// without a null check.
 	/// </summary>
-	public override void inactivateRobot(Transform robot) {
+	public virtual void inactivateRobot(Transform robot) {
 		if (!!robot.collider)
 			Destroy(robot.collider);
 		
@@ -278,7 +278,7 @@ public class DesignSceneController : AbstractSceneController {
 	/// Turns off the AI first so it doesn't override the clip; the prefab must carry an "action"
 	/// animation.
 	/// </summary>
-	public override void ensureAction(Transform robot) {
+	public virtual void ensureAction(Transform robot) {
 		Animation anim = robot.animation;
 		
 		WaraWaraAI ai = (WaraWaraAI)robot.gameObject.GetComponentInChildren(typeof(WaraWaraAI));
@@ -292,14 +292,14 @@ public class DesignSceneController : AbstractSceneController {
 	/// Destroys the "AI" child as well, so a later call to inactivateRobot on this copy would fail
 	/// on the missing child.
 	/// </summary>
-	public override void toSilhouette(Transform robot) {
+	public virtual void toSilhouette(Transform robot) {
 		SkinnedMeshRenderer smr = (SkinnedMeshRenderer)robot.GetComponentInChildren(typeof(SkinnedMeshRenderer));
 		smr.sharedMaterial = silhouetteMaterial;
 		if (robot.Find("AI").gameObject)
 			Destroy(robot.Find("AI").gameObject);
 	}
 	
-	public override void updateDetailView(Transform robot) {
+	public virtual void updateDetailView(Transform robot) {
 		// 元データのビジュアルを取ってくる
 		detailRobot = updateRobotView(detailRobotView, robot, false);
 		
@@ -333,7 +333,7 @@ public class DesignSceneController : AbstractSceneController {
 		// first recipe only, joined by "/", for example "A/B/C".
 		if (data.robotId != 0) {
 			
-			Recipe[] recipes = app.recipeBookVintage.findRecipe(data.robotId);
+			Recipe[] recipes = (Recipe[])app.recipeBookVintage.findRecipe(data.robotId);
 			
 			foreach(Recipe recipe in recipes) {
 				for(int m = 0; m < recipe.materials.Length; m++) {
@@ -361,7 +361,7 @@ public class DesignSceneController : AbstractSceneController {
 	/// Left-pads with zeros up to digit places: (7, 3) gives "007". Zero and negative values count
 	/// as 0 digits, so (0, 3) gives "0000".
 	/// </summary>
-	public override string intFormat(int value, int digit) {
+	public virtual string intFormat(int value, int digit) {
 		string s = "" + value;
 		int c;
 		for(c = 0; value > 0; value /= 10, c++) {};
@@ -376,7 +376,7 @@ public class DesignSceneController : AbstractSceneController {
 		}
 	}
 	
-	public override void onClickItem(GameObject sender) {
+	public virtual void onClickItem(GameObject sender) {
 		// The item's name is its global slot index, set in makePanels.
 		int index = UnityScript.Lang.UnityBuiltins.parseInt(sender.name);
 	
@@ -402,7 +402,7 @@ public class DesignSceneController : AbstractSceneController {
 		if (completed) ButtonUtil.disable(actionButton, ButtonUtil.DisableColor, false);
 	}
 
-	public override void Update() {
+	public virtual void Update() {
 		// Spins the look target around the view's parent and has the view face it; rotateVector
 		// decays by 5% per frame, so a flick eases out.
 		if (detailRobotView.transform.Find("Robot") != null && rotateVector != Vector3.zero) {
@@ -412,7 +412,7 @@ public class DesignSceneController : AbstractSceneController {
 		}
 	}
 	
-	public override void OnDrag(Vector2 delta) {
+	public virtual void OnDrag(Vector2 delta) {
 		// Horizontal drag adds spin; vertical drag moves the look point directly, clamped to plus
 		// or minus 50.
 		rotateVector += new Vector3 (0, delta.x * windowRatio*0.075f, 0);
@@ -425,7 +425,7 @@ public class DesignSceneController : AbstractSceneController {
 			look.localPosition = look.localPosition = new Vector3(look.localPosition.x, -50, look.localPosition.z);
 		}
 	}
-	public override void postToTwitter() {
+	public virtual void postToTwitter() {
         string url = (string) Localization.getString("app_url");
 		string baseStr = shareString;
 		// $ROBOT takes the name shown in the detail view, so sharing refers to the robot that is
@@ -433,19 +433,19 @@ public class DesignSceneController : AbstractSceneController {
 		string message = Format.replace(baseStr, new Hashtable {{"$ROBOT", nameLabel.text}});
         Twitter.linkShare(url, message + " " + Localization.getString("hash_tag"), null, (string) Localization.getString("twitter_lang"));
 	}
-	public override void postToFacebook() {
+	public virtual void postToFacebook() {
         string url = (string) Localization.getString("app_url");
 		string baseStr = shareString;
 		string message = Format.replace(baseStr, new Hashtable {{"$ROBOT", nameLabel.text}});
         Facebook.linkShare(url, message);
 	}
 	
-	public override void onActionButtonPress() {
+	public virtual void onActionButtonPress() {
 		Debug.Log("Action");
 		detailRobot.BroadcastMessage("actionNow");
 	}
 	
-	public override void onClickShippingBadge() {
+	public virtual void onClickShippingBadge() {
 		// Does nothing until a detail view has been opened.
 		if (!detailRobot) return;
 		int robotId = ((RobotData)detailRobot.GetComponent(typeof(RobotData))).robotId;
@@ -465,7 +465,7 @@ public class DesignSceneController : AbstractSceneController {
 		}
 	}
 	
-	public override void onClickUnifyBadge() {
+	public virtual void onClickUnifyBadge() {
 		if (!detailRobot) return;
 		int robotId = ((RobotData)detailRobot.GetComponent(typeof(RobotData))).robotId;
 		string robotName = ((string)((RobotData)detailRobot.GetComponent(typeof(RobotData))).getRobotPluralName());
@@ -484,7 +484,7 @@ public class DesignSceneController : AbstractSceneController {
 		}
 	}
 
-	public override void onCompleteImageButtonClick() {
+	public virtual void onCompleteImageButtonClick() {
 		NativePlugin.showCompleteImage();
 	}
 }

@@ -31,7 +31,7 @@ public class HelpSceneController : AbstractSceneController {
 	/// Back is blocked only by the hardware button during the tutorial; the on-screen button always
 	/// leaves.
 	/// </summary>
-	public override void onBackButtonClick(GameObject sender) {
+	public virtual void onBackButtonClick(GameObject sender) {
 		chengeScene("Menu");
 	}
 }

@@ -111,7 +111,7 @@ public partial class MainSceneController : AbstractSceneController
         if(machine) reStoreRobot();
     }
 
-    public override void OnApplicationPause(bool paused)
+    public virtual void OnApplicationPause(bool paused)
     {
         // Pausing can happen before app is set, so saving is skipped then.
         if(!app) return;
@@ -124,7 +124,7 @@ public partial class MainSceneController : AbstractSceneController
         }
     }
 
-    public override void OnDestroy()
+    public virtual void OnDestroy()
     {
         app.machine.updateLastLogin();
         app.user.save();
@@ -133,7 +133,7 @@ public partial class MainSceneController : AbstractSceneController
     }
 
     /* すでに配置されている機体の状態を復元する */
-    public override void loadMachine()
+    public virtual void loadMachine()
     {
         if(!machinePosition) return;
 
@@ -147,7 +147,7 @@ public partial class MainSceneController : AbstractSceneController
         Destroy(machinePosition.gameObject);
     }
 
-    public override void reStoreRobot()
+    public virtual void reStoreRobot()
     {
         for(int i=0; i<app.factory.robots.Length; i++){
             // Counts of zero or less mean none owned, so nothing is spawned and no achievement
@@ -176,14 +176,14 @@ public partial class MainSceneController : AbstractSceneController
         else ConfirmExitDialog.show((UIPanel)GetComponentInChildren(typeof(UIPanel)), gameObject);
     }
 
-	public override void exitDialogExit()
+	public virtual void exitDialogExit()
 	{
 		Debug.Log("Application Exit");
 		Application.Quit();
 	}
 
     // Update is called once per frame
-    public override void Update () 
+    public virtual void Update () 
     {
         if(!machine) return;
 
@@ -322,7 +322,7 @@ public partial class MainSceneController : AbstractSceneController
 
     #region abstract Methods
 
-    public override void enterShippingMode()
+    public virtual void enterShippingMode()
     {
         this.isShipping = true;
         menuButtonAnim.Play(true);
@@ -332,7 +332,7 @@ public partial class MainSceneController : AbstractSceneController
         if(gardCloseHandle) gardCloseHandle.collider.enabled = true;
     }
 
-    public override void exitShippingMode()
+    public virtual void exitShippingMode()
     {
         this.isShipping = false;
         menuButtonAnim.Play(false);
@@ -342,7 +342,7 @@ public partial class MainSceneController : AbstractSceneController
     }
 
     /* 出荷モードのとき robot の姿勢と距離を調整する */
-    public override void rollRobots()
+    public virtual void rollRobots()
     {
         GameObject[] robots = null;
         Vector3 direction = Vector3.zero;
@@ -381,13 +381,13 @@ public partial class MainSceneController : AbstractSceneController
         else nabiAnm.CrossFade("sitsDown", 0.25f);
     }
 
-    public override void robotCollide(Collision other)
+    public virtual void robotCollide(Collision other)
     {
         // Hitting anything other than another robot drops the held robot.
         if(other.gameObject.tag != "Robot") resetDraggingItem();
     }
 
-    public override void resetDraggingItem()
+    public virtual void resetDraggingItem()
     {
         if(draggingItem){
             draggingItem.SendMessage("removeHandler");
@@ -396,7 +396,7 @@ public partial class MainSceneController : AbstractSceneController
     }
 
     // setting panel の値を machine に反映させる
-	public override void setMachine()
+	public virtual void setMachine()
 	{
         int cost = calcTotalCost(tempSelectedFuel, tempSelectedSlot1, tempSelectedSlot2, tempSelectedSlot3);
         // Activation and saving only happen when the full cost can be paid. On failure the machine
@@ -410,7 +410,7 @@ public partial class MainSceneController : AbstractSceneController
 	}
 
     // 新実績開放の通知
-    public override void achieveNotification(string message)
+    public virtual void achieveNotification(string message)
     {
         GameObject notification = (GameObject)GameObject.Instantiate(Resources.Load("GUI/AchievementNotification", typeof(GameObject)));
         notification.transform.parent = topLeft.transform;
@@ -424,7 +424,7 @@ public partial class MainSceneController : AbstractSceneController
 	#region settingPanel Methods
 
     // GUIの言語設定
-    public override void GUISetup()
+    public virtual void GUISetup()
     {
         updateMoneyLabel(false);
         if(machine) updateFuelLabel(false);
@@ -479,7 +479,7 @@ public partial class MainSceneController : AbstractSceneController
     }
 
     // コストの合計値を返す
-    public override int calcTotalCost(object fuel, object slot1, object slot2, object slot3)
+    public virtual int calcTotalCost(object fuel, object slot1, object slot2, object slot3)
     {
         int cost = 0;
         // -1 marks an empty fuel or slot and adds nothing. Fuel costing 10 and slot1 costing 5,
@@ -491,7 +491,7 @@ public partial class MainSceneController : AbstractSceneController
         return cost;
     }
 
-    public override void setCost()
+    public virtual void setCost()
     {
         int cost = calcTotalCost(tempSelectedFuel, tempSelectedSlot1, tempSelectedSlot2, tempSelectedSlot3);
         updateCostLabel(cost);
@@ -505,29 +505,29 @@ public partial class MainSceneController : AbstractSceneController
         }
     }
 
-    public override void updateCostLabel(int cost)
+    public virtual void updateCostLabel(int cost)
     {
         totalCostLabel.text = cost + string.Empty;
     }
     #endregion
 
     #region GUI Labels
-    public override void updateTotalShippingLabel(bool animation)
+    public virtual void updateTotalShippingLabel(bool animation)
     {
         StartCoroutine(updateTotalShippingLabel(app.user.totalShippedRobotQuantity, animation));
     }
 
-    public override void updateTotalShippingLabel(int quantity)
+    public virtual void updateTotalShippingLabel(int quantity)
     {
         StartCoroutine(updateTotalShippingLabel(quantity, false));
     }
 
-    public override void updateTotalShippingLabelWithAnim(int quantity)
+    public virtual void updateTotalShippingLabelWithAnim(int quantity)
     {
         StartCoroutine(updateTotalShippingLabel(quantity, true));
     }
 
-    public override IEnumerator updateTotalShippingLabel(int quantity, bool animation)
+    public virtual IEnumerator updateTotalShippingLabel(int quantity, bool animation)
     {
         // The shown total is capped at 9999999, seven digits, so larger totals fit the label.
         totalShippingLabel.text = Mathf.Min(quantity, 9999999) + string.Empty;
@@ -539,17 +539,17 @@ public partial class MainSceneController : AbstractSceneController
         }
     }
 
-    public override void updateMoneyLabel(bool animation)
+    public virtual void updateMoneyLabel(bool animation)
     {
         StartCoroutine(updateMoneyLabel(app.user.money, animation));
     }
 
-    public override void updateMoneyLabelWithAnim(int money)
+    public virtual void updateMoneyLabelWithAnim(int money)
     {
         StartCoroutine(updateMoneyLabel(money, true));
     }
 
-    public override IEnumerator updateMoneyLabel(int money, bool animation)
+    public virtual IEnumerator updateMoneyLabel(int money, bool animation)
     {
         moneyLabel.text = money + string.Empty;
         if(animation){
@@ -559,7 +559,7 @@ public partial class MainSceneController : AbstractSceneController
         }
     }
 
-    public override void updateFuelLabel(bool animation)
+    public virtual void updateFuelLabel(bool animation)
     {
         // Fuel -1 means no fuel is loaded, and the bar is shown empty. This also avoids indexing
         // app.fuels with -1.
@@ -568,7 +568,7 @@ public partial class MainSceneController : AbstractSceneController
         updateFuelLabel(fuelRate, animation);
     }
 
-    public override void updateFuelLabel(float f, bool animation)
+    public virtual void updateFuelLabel(float f, bool animation)
     {
         // The full bar is 330 wide and 24 high. A rate of 0.5 gives a width of 165.
         Vector3 scale = new Vector3(f*330, 24, 1);
@@ -585,7 +585,7 @@ public partial class MainSceneController : AbstractSceneController
     #endregion
     #region setButtonMethods
 
-    public override void setFuelButton(GameObject selectedFuelButton, int index)
+    public virtual void setFuelButton(GameObject selectedFuelButton, int index)
     {
         string text = null;
         string icon = null;
@@ -602,7 +602,7 @@ public partial class MainSceneController : AbstractSceneController
         sprite.spriteName = icon;
     }
 
-    public override void setMaterialButton(GameObject selectedSlotButton, int index)
+    public virtual void setMaterialButton(GameObject selectedSlotButton, int index)
     {
         string text = null;
         string icon = null;
@@ -622,7 +622,7 @@ public partial class MainSceneController : AbstractSceneController
     #endregion
     #region button callback Methods
 
-    public override void onOKButtonClick()
+    public virtual void onOKButtonClick()
     {
         setMachine();
         menuButtonAnim.Play(false);
@@ -630,25 +630,25 @@ public partial class MainSceneController : AbstractSceneController
         Debug.Log("Close SettingPanel");
     }
 
-    public override void onCancelButtonClick()
+    public virtual void onCancelButtonClick()
     {
         Debug.Log("Close SettingPanel");
         menuButtonAnim.Play(false);
         shippingButtonAnim.Play(false);
     }
 
-    public override void onMenuButtonClick()
+    public virtual void onMenuButtonClick()
     {
         this.chengeScene("Menu");
     }
 
-    public override void onSellsButtonClick()
+    public virtual void onSellsButtonClick()
     {
         if(isShipping) exitShippingMode();
         else enterShippingMode();
     }
 
-    public override void onFuelButtonClick(GameObject sender)
+    public virtual void onFuelButtonClick(GameObject sender)
     {
         // The button's object name is its index, so names must be integers. The index must match
         // app.fuels.
@@ -658,7 +658,7 @@ public partial class MainSceneController : AbstractSceneController
         setCost();
     }
 
-    public override void onMaterialButtonClick(GameObject sender)
+    public virtual void onMaterialButtonClick(GameObject sender)
     {
         int index = int.Parse(sender.name);
 
@@ -686,7 +686,7 @@ public partial class MainSceneController : AbstractSceneController
         setCost();
     }
 
-    public override void removeMaterial()
+    public virtual void removeMaterial()
     {
         switch(targetSlot)
         {

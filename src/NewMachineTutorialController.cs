@@ -52,9 +52,9 @@ public class NewMachineTutorialController : TutorialController{
 			// Shows the confirm prompt only once the final sentence has fully typed out and no
 			// dialog is open yet.
 			if(onTutorial && Dialog.instance==null && typeWriter.isCompText()){
-				string message = Localization.getString("new_machine_confirm_message");
+				string message = (string)Localization.getString("new_machine_confirm_message");
 				message = Format.replace(message, (new Hashtable{{"$REPARE", repareValue + "G"}}) );
-				ConfirmDialog.show((UIPanel)(tutorialGUI.gameObject.GetComponentInChildren(typeof(UIPanel))) , Localization.getString("new_machine_confirm_title") , message , gameObject );
+				ConfirmDialog.show((UIPanel)(tutorialGUI.gameObject.GetComponentInChildren(typeof(UIPanel))) , (string)Localization.getString("new_machine_confirm_title") , message , gameObject );
 			}
 			break;
 		}

@@ -15,7 +15,7 @@ public class Recipe
 		/// </summary>
 		public enum Materials
 		{
-				Clod,Fiber,Wood,Metal,Plastic,Jewel
+				Clod,Fiber,Wood,Metal,Plastic,Jewel,None = 0
 		}
 		public Recipe ()
 		{

@@ -1,0 +1,28 @@
+// Host-built Menu scene (what the scene file held): title, buttons to Design and Help, back to Main.
+using UnityEngine;
+
+static partial class Scenes
+{
+	static void Build_Menu()
+	{
+		MenuGui();
+	}
+
+	static MenuSceneController MenuGui()
+	{
+		UIRoot root;
+		Transform panel = GuiRoot("UI Root", out root);
+		MenuSceneController menu = root.gameObject.AddComponent<MenuSceneController>();
+		menu.fadeOutTexture = FadeTexture();
+		GameObject go = root.gameObject;
+		menu.titleLabel = Build.Label("TitleLabel", panel, "");
+		menu.titleLabel.transform.localPosition = new Vector3(0, 350, 0);
+		menu.designButton = Build.Button("DesignButton", panel, go, "onDesignButtonClick", "");
+		menu.designButton.transform.localPosition = new Vector3(0, 100, 0);
+		menu.helpButton = Build.Button("HelpButton", panel, go, "onHelpButtonClick", "");
+		menu.helpButton.transform.localPosition = new Vector3(0, -100, 0);
+		menu.backButton = Build.Button("BackButton", panel, go, "onBackButtonClick", "");
+		menu.backButton.transform.localPosition = new Vector3(-200, -350, 0);
+		return menu;
+	}
+}

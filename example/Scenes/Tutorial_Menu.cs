@@ -1,0 +1,18 @@
+// Host-built Tutorial_Menu scene: the Menu with its tutorial, which leads to the design button and on to Tutorial_Design.
+using UnityEngine;
+
+static partial class Scenes
+{
+	static void Build_Tutorial_Menu()
+	{
+		MenuSceneController menu = MenuGui();
+		// The upgrade button the tutorial keeps locked (no upgrade is reachable from these sources).
+		GameObject upgrade = Build.Button("UpgradeButton", menu.designButton.transform.parent, null, null, "");
+		MenuSceneTutorialController tutorial = Tutorial<MenuSceneTutorialController>("menu", new int[] { 2 }, new bool[] { false });
+		tutorial.menuSceneController = menu;
+		tutorial.designButton = menu.designButton;
+		tutorial.helpButton = menu.helpButton;
+		tutorial.upgradeButton = upgrade;
+		tutorial.chapters[0].indicator = IndicatorAt(menu.designButton, new Vector3(-160, 0, -10));
+	}
+}
