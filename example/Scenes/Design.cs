@@ -25,63 +25,63 @@ static partial class Scenes
 		design.silhouetteMaterial = new Material { name = "silhouette", color = Color.black };
 		design.popupSE = new AudioClip();
 
-		design.titleLabel = Build.Label("TitleLabel", panel, "");
+		design.titleLabel = global::Build.Label("TitleLabel", panel, "");
 		At(design.titleLabel, 0, 350);
-		design.backButton = Build.Button("BackButton", panel, go, "onBackButtonClick", "");
+		design.backButton = global::Build.Button("BackButton", panel, go, "onBackButtonClick", "");
 		At(design.backButton.transform, -200, -350);
 
 		// Pages: a grid of DesignPanel copies that the carousel camera moves along; the dots under them.
 		design.carousel = CarouselCamera(go.transform, root);
 		design.itemsPanel = PageGrid(go.transform);
-		design.pagersPanel = Build.Go("Pagers", panel, new Vector3(0, -290, 0));
+		design.pagersPanel = global::Build.Go("Pagers", panel, new Vector3(0, -290, 0));
 		design.indexItems = new GameObject[0];
 
 		// Detail view: opened by an item, shrunk away by its close button.
-		GameObject detail = Build.Go("DetailPanel", panel);
+		GameObject detail = global::Build.Go("DetailPanel", panel);
 		design.detailPanel = detail;
 		PopPanel(detail, new Vector3(1, 0, 1)).enabled = false;
-		Build.SlicedSprite("Background", detail.transform, "panel");
+		global::Build.SlicedSprite("Background", detail.transform, "panel");
 		// Dragging the robot area turns the robot (the controller's OnDrag).
-		GameObject touch = Build.Box("RobotTouch", detail.transform, new Vector3(0, 100, 5), new Vector3(500, 300, 1));
+		GameObject touch = global::Build.Box("RobotTouch", detail.transform, new Vector3(0, 100, 5), new Vector3(500, 300, 1));
 		UIForwardEvents forward = touch.AddComponent<UIForwardEvents>();
 		forward.target = go;
 		forward.onDrag = true;
-		Transform stage = Build.Go("RobotStage", detail.transform, new Vector3(0, 100, -100)).transform;
-		design.detailRobotView = Build.Go("RobotView", stage).transform;
+		Transform stage = global::Build.Go("RobotStage", detail.transform, new Vector3(0, 100, -100)).transform;
+		design.detailRobotView = global::Build.Go("RobotView", stage).transform;
 		design.detailRobotView.localScale = new Vector3(100, 100, 100);
-		design.look = Build.Go("Look", stage, new Vector3(0, 0, -100)).transform;
-		design.nameLabel = Build.Label("DetailName", detail.transform, "");
+		design.look = global::Build.Go("Look", stage, new Vector3(0, 0, -100)).transform;
+		design.nameLabel = global::Build.Label("DetailName", detail.transform, "");
 		At(design.nameLabel, 0, 280);
-		design.valueLabel = Build.Label("DetailValue", detail.transform, "");
+		design.valueLabel = global::Build.Label("DetailValue", detail.transform, "");
 		At(design.valueLabel, 150, 250);
-		design.totalLabel = Build.Label("DetailTotal", detail.transform, "");
+		design.totalLabel = global::Build.Label("DetailTotal", detail.transform, "");
 		At(design.totalLabel, 0, -80);
-		design.descriptionLabel = Build.Label("DetailDescription", detail.transform, "");
+		design.descriptionLabel = global::Build.Label("DetailDescription", detail.transform, "");
 		At(design.descriptionLabel, 0, -120);
-		design.materialLabel = Build.Label("DetailMaterialTitle", detail.transform, "");
+		design.materialLabel = global::Build.Label("DetailMaterialTitle", detail.transform, "");
 		At(design.materialLabel, -150, -180);
-		design.materialsLabel = Build.Label("DetailMaterials", detail.transform, "");
+		design.materialsLabel = global::Build.Label("DetailMaterials", detail.transform, "");
 		At(design.materialsLabel, 50, -180);
-		design.shippingBadge = Build.Button("ShippingBadge", detail.transform, go, "onClickShippingBadge");
+		design.shippingBadge = global::Build.Button("ShippingBadge", detail.transform, go, "onClickShippingBadge");
 		At(design.shippingBadge.transform, -200, 200);
-		design.unifyBadge = Build.Button("UnifyBadge", detail.transform, go, "onClickUnifyBadge");
+		design.unifyBadge = global::Build.Button("UnifyBadge", detail.transform, go, "onClickUnifyBadge");
 		At(design.unifyBadge.transform, -200, 120);
-		design.actionButton = Build.Button("ActionButton", detail.transform, go, "onActionButtonPress", "");
+		design.actionButton = global::Build.Button("ActionButton", detail.transform, go, "onActionButtonPress", "");
 		At(design.actionButton.transform, 180, -240);
-		Build.Button("TwitterButton", detail.transform, go, "postToTwitter", "Twitter").transform.localPosition = new Vector3(-180, -240, 0);
-		Build.Button("FacebookButton", detail.transform, go, "postToFacebook", "Facebook").transform.localPosition = new Vector3(0, -240, 0);
+		global::Build.Button("TwitterButton", detail.transform, go, "postToTwitter", "Twitter").transform.localPosition = new Vector3(-180, -240, 0);
+		global::Build.Button("FacebookButton", detail.transform, go, "postToFacebook", "Facebook").transform.localPosition = new Vector3(0, -240, 0);
 		design.detailPanelCloseButton = CloseButton("DetailCloseButton", detail.transform, detail);
 		At(design.detailPanelCloseButton.transform, 0, -320);
 
 		// Completion popup: grows open when the controller shows it.
-		GameObject complete = Build.Go("CompletePanel", panel);
+		GameObject complete = global::Build.Go("CompletePanel", panel);
 		design.completePanel = complete;
 		PopPanel(complete, Vector3.zero);
-		Build.SlicedSprite("Background", complete.transform, "panel");
-		design.completeMessageLabel = Build.Label("CompleteMessage", complete.transform, "");
+		global::Build.SlicedSprite("Background", complete.transform, "panel");
+		design.completeMessageLabel = global::Build.Label("CompleteMessage", complete.transform, "");
 		design.completePanelCloseButton = CloseButton("CompleteCloseButton", complete.transform, complete);
 		At(design.completePanelCloseButton.transform, 0, -150);
-		design.completeImageButton = Build.Button("CompleteImageButton", panel, go, "onCompleteImageButtonClick", "");
+		design.completeImageButton = global::Build.Button("CompleteImageButton", panel, go, "onCompleteImageButtonClick", "");
 		At(design.completeImageButton.transform, 200, -350);
 		return design;
 	}

@@ -6,10 +6,10 @@ static partial class Scenes
 	// "UI Root" (UIRoot) > "Camera" (orthographic GUI camera) > "Panel" (UIPanel): widgets go under the panel.
 	static Transform GuiRoot(string name, out UIRoot root)
 	{
-		GameObject go = Build.Go(name);
+		GameObject go = global::Build.Go(name);
 		root = go.AddComponent<UIRoot>();
 		root.manualHeight = 800;
-		GameObject cam = Build.Go("Camera", go.transform, new Vector3(0, 0, -1000));
+		GameObject cam = global::Build.Go("Camera", go.transform, new Vector3(0, 0, -1000));
 		Camera camera = cam.AddComponent<Camera>();
 		camera.orthographic = true;
 		camera.orthographicSize = 400;
@@ -27,7 +27,7 @@ static partial class Scenes
 	// A camera that drags move between pages: Carousel on a UIDraggableCamera, sized to the widget root.
 	static Carousel CarouselCamera(Transform parent, UIRoot root)
 	{
-		GameObject go = Build.Go("Carousel", parent);
+		GameObject go = global::Build.Go("Carousel", parent);
 		Camera camera = go.AddComponent<Camera>();
 		camera.orthographic = true;
 		camera.orthographicSize = 400;
@@ -43,7 +43,7 @@ static partial class Scenes
 	// A page row laid out by UIGrid, one page a cell.
 	static GameObject PageGrid(Transform parent)
 	{
-		GameObject go = Build.Go("Pages", parent);
+		GameObject go = global::Build.Go("Pages", parent);
 		UIGrid grid = go.AddComponent<UIGrid>();
 		grid.cellWidth = 640;
 		return go;
@@ -64,7 +64,7 @@ static partial class Scenes
 
 	static GameObject CloseButton(string name, Transform parent, GameObject panel)
 	{
-		GameObject button = Build.Button(name, parent, null, null, "");
+		GameObject button = global::Build.Button(name, parent, null, null, "");
 		UIButtonTween tween = button.AddComponent<UIButtonTween>();
 		tween.tweenTarget = panel;
 		tween.forward = false;
@@ -76,22 +76,22 @@ static partial class Scenes
 	// takes clicks (onMessageBoxClick) with the typewriter text and its next icon.
 	static T Tutorial<T>(string label, int[] sentences, bool[] waitTap) where T : TutorialController
 	{
-		GameObject go = Build.Go("Tutorial");
+		GameObject go = global::Build.Go("Tutorial");
 		T tutorial = go.AddComponent<T>();
 		UIRoot root;
 		Transform panel = GuiRoot("TutorialGUI", out root);
 		tutorial.tutorialGUI = root.gameObject;
-		tutorial.messageWindow = Build.Button("MessageWindow", panel, go, "onMessageBoxClick");
+		tutorial.messageWindow = global::Build.Button("MessageWindow", panel, go, "onMessageBoxClick");
 		tutorial.messageWindow.transform.localPosition = new Vector3(0, -300, -200);
 		tutorial.messageWindow.GetComponent<BoxCollider>().size = new Vector3(600, 160, 1);
-		GameObject text = Build.Go("Message", tutorial.messageWindow.transform);
+		GameObject text = global::Build.Go("Message", tutorial.messageWindow.transform);
 		text.AddComponent<UILabel>();
 		tutorial.typeWriter = text.AddComponent<Typewriter>();
-		tutorial.typeWriter.nextIcon = Build.Sprite("NextIcon", tutorial.messageWindow.transform, "icon_next").gameObject;
+		tutorial.typeWriter.nextIcon = global::Build.Sprite("NextIcon", tutorial.messageWindow.transform, "icon_next").gameObject;
 		tutorial.chapters = new TutorialChapter[sentences.Length];
 		for (int i = 0; i < sentences.Length; i++)
 		{
-			TutorialChapter chapter = Build.Go("Chapter" + i, go.transform).AddComponent<TutorialChapter>();
+			TutorialChapter chapter = global::Build.Go("Chapter" + i, go.transform).AddComponent<TutorialChapter>();
 			chapter.tutorialName = label + " " + i;
 			chapter.sceneNameLabel = label;
 			chapter.chapterNo = i;

@@ -11,26 +11,26 @@ static partial class Scenes
 		Transform panel = GuiRoot("UI Root", out root);
 		HelpSceneController help = root.gameObject.AddComponent<HelpSceneController>();
 		help.fadeOutTexture = FadeTexture();
-		help.titleLabel = Build.Label("TitleLabel", panel, "");
+		help.titleLabel = global::Build.Label("TitleLabel", panel, "");
 		help.titleLabel.transform.localPosition = new Vector3(0, 350, 0);
-		help.backButton = Build.Button("BackButton", panel, root.gameObject, "onBackButtonClick", "");
+		help.backButton = global::Build.Button("BackButton", panel, root.gameObject, "onBackButtonClick", "");
 		help.backButton.transform.localPosition = new Vector3(-200, -350, 0);
 
 		Carousel carousel = CarouselCamera(root.transform, root);
 		GameObject pages = PageGrid(root.transform);
-		GameObject dots = Build.Go("Pagers", panel, new Vector3(15 - 30 * HelpPages / 2, -300, 0));
+		GameObject dots = global::Build.Go("Pagers", panel, new Vector3(15 - 30 * HelpPages / 2, -300, 0));
 		help.helps = new MeshRenderer[HelpPages];
 		carousel.centerPositions = new Transform[HelpPages];
 		carousel.pagers = new GameObject[HelpPages];
 		UIDraggableCamera drag = carousel.GetComponent<UIDraggableCamera>();
 		for (int i = 0; i < HelpPages; i++)
 		{
-			GameObject page = Build.Box("Help" + (i + 1), pages.transform, Vector3.zero, new Vector3(600, 600, 1));
+			GameObject page = global::Build.Box("Help" + (i + 1), pages.transform, Vector3.zero, new Vector3(600, 600, 1));
 			page.AddComponent<UIDragCamera>().draggableCamera = drag;
 			UIForwardEvents forward = page.AddComponent<UIForwardEvents>();
 			forward.target = carousel.gameObject;
 			forward.onPress = true;
-			help.helps[i] = Build.Go("Image", page.transform).AddComponent<MeshRenderer>();
+			help.helps[i] = global::Build.Go("Image", page.transform).AddComponent<MeshRenderer>();
 			carousel.centerPositions[i] = page.transform;
 			GameObject dot = Prefabs.Pager(i + "", dots.transform, carousel.gameObject);
 			dot.transform.localPosition = new Vector3(30 * i, 0, 0);

@@ -15,13 +15,13 @@ static partial class Scenes
 		MenuSceneController menu = root.gameObject.AddComponent<MenuSceneController>();
 		menu.fadeOutTexture = FadeTexture();
 		GameObject go = root.gameObject;
-		menu.titleLabel = Build.Label("TitleLabel", panel, "");
+		menu.titleLabel = global::Build.Label("TitleLabel", panel, "");
 		menu.titleLabel.transform.localPosition = new Vector3(0, 350, 0);
-		menu.designButton = Build.Button("DesignButton", panel, go, "onDesignButtonClick", "");
+		menu.designButton = global::Build.Button("DesignButton", panel, go, "onDesignButtonClick", "");
 		menu.designButton.transform.localPosition = new Vector3(0, 100, 0);
-		menu.helpButton = Build.Button("HelpButton", panel, go, "onHelpButtonClick", "");
+		menu.helpButton = global::Build.Button("HelpButton", panel, go, "onHelpButtonClick", "");
 		menu.helpButton.transform.localPosition = new Vector3(0, -100, 0);
-		menu.backButton = Build.Button("BackButton", panel, go, "onBackButtonClick", "");
+		menu.backButton = global::Build.Button("BackButton", panel, go, "onBackButtonClick", "");
 		menu.backButton.transform.localPosition = new Vector3(-200, -350, 0);
 		return menu;
 	}

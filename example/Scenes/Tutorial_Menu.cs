@@ -7,7 +7,7 @@ static partial class Scenes
 	{
 		MenuSceneController menu = MenuGui();
 		// The upgrade button the tutorial keeps locked (no upgrade is reachable from these sources).
-		GameObject upgrade = Build.Button("UpgradeButton", menu.designButton.transform.parent, null, null, "");
+		GameObject upgrade = global::Build.Button("UpgradeButton", menu.designButton.transform.parent, null, null, "");
 		MenuSceneTutorialController tutorial = Tutorial<MenuSceneTutorialController>("menu", new int[] { 2 }, new bool[] { false });
 		tutorial.menuSceneController = menu;
 		tutorial.designButton = menu.designButton;

@@ -69,19 +69,19 @@ namespace UnityEngine {
 			foreach (KeyValuePair<Pair, bool> p in now) {
 				bool isNew = !contacts.ContainsKey(p.Key);
 				if (p.Value) {
-					Tell(p.Key.a, p.Key.b, isNew ? "OnTriggerEnter" : "OnTriggerStay", p.Key.b);
-					Tell(p.Key.b, p.Key.a, isNew ? "OnTriggerEnter" : "OnTriggerStay", p.Key.a);
+					Tell(p.Key.a, isNew ? "OnTriggerEnter" : "OnTriggerStay", p.Key.b);
+					Tell(p.Key.b, isNew ? "OnTriggerEnter" : "OnTriggerStay", p.Key.a);
 				} else if (isNew) {
-					Tell(p.Key.a, p.Key.b, "OnCollisionEnter", Hit(p.Key.b, p.Key.a));
-					Tell(p.Key.b, p.Key.a, "OnCollisionEnter", Hit(p.Key.a, p.Key.b));
+					Tell(p.Key.a, "OnCollisionEnter", new Collision { collider = p.Key.b });
+					Tell(p.Key.b, "OnCollisionEnter", new Collision { collider = p.Key.a });
 				}
 			}
 			foreach (KeyValuePair<Pair, bool> p in contacts) {
 				if (!p.Value || now.ContainsKey(p.Key)) continue;
 				// Only pairs that both still take part are told they parted.
 				if (cs.Contains(p.Key.a) && cs.Contains(p.Key.b)) {
-					Tell(p.Key.a, p.Key.b, "OnTriggerExit", p.Key.b);
-					Tell(p.Key.b, p.Key.a, "OnTriggerExit", p.Key.a);
+					Tell(p.Key.a, "OnTriggerExit", p.Key.b);
+					Tell(p.Key.b, "OnTriggerExit", p.Key.a);
 				}
 			}
 			contacts = now;
@@ -120,16 +120,8 @@ namespace UnityEngine {
 			}
 		}
 
-		static Collision Hit(Collider other, Collider self) {
-			Collision c = new Collision();
-			c.collider = other;
-			Rigidbody ro = other.attachedRigidbody, rs = self.attachedRigidbody;
-			c.relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero);
-			return c;
-		}
-
 		/// <summary>Sends the message to the collider's object and to its rigidbody's object if that is another.</summary>
-		static void Tell(Collider self, Collider other, string message, object arg) {
+		static void Tell(Collider self, string message, object arg) {
 			GameObject go = self.gameObject;
 			if (go != null && go.active) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 			Rigidbody r = self.attachedRigidbody;
