@@ -25,8 +25,8 @@ static partial class Prefabs
 		tween.to = Vector3.one;
 		dialog.tween = tween;
 		dialog.sound = new AudioClip();
-		dialog.title = Build.Label("Title", root.transform, "");
-		dialog.message = Build.Label("Message", root.transform, "");
+		dialog.title = Build.Label("DialogTitle", root.transform, "");
+		dialog.message = Build.Label("DialogMessage", root.transform, "");
 		dialog.okButton = DialogButton(okName, root, okFunction);
 		return dialog;
 	}
@@ -65,7 +65,7 @@ static partial class Prefabs
 		Receipt receipt = receiptGo.AddComponent<Receipt>();
 		receipt.appearAnim = Tween<TweenPosition>(receiptGo, 0.3f, receiptGo, "onEndAppear");
 		receipt.dissapearAnim = Tween<TweenPosition>(receiptGo, 0.5f, receiptGo, "onEndDisappearAnim");
-		receipt.text = Build.Label("Text", receiptGo.transform, "");
+		receipt.text = Build.Label("ReceiptText", receiptGo.transform, "");
 		receipt.tweenColor = Tween<TweenColor>(receipt.text.gameObject, 0.5f, null, null);
 		receipt.tweenColor.to = new Color(1, 1, 1, 0);
 		Resources.Register("GUI/Receipt", receiptGo);
@@ -76,7 +76,7 @@ static partial class Prefabs
 		note.sound = new AudioClip();
 		Build.SlicedSprite("Background", noteGo.transform, "notification");
 		note.appearAnim = Tween<TweenPosition>(noteGo, 0.3f, noteGo, "onEndAppearAnim");
-		note.text = Build.Label("Text", noteGo.transform, "");
+		note.text = Build.Label("NotificationText", noteGo.transform, "");
 		note.fadeOutAnim = Tween<TweenColor>(note.text.gameObject, 0.5f, noteGo, "onEndFadeOutAnim");
 		note.fadeOutAnim.to = new Color(1, 1, 1, 0);
 		Resources.Register("GUI/AchievementNotification", noteGo);

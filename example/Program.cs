@@ -38,6 +38,10 @@ public static class Host
 		started = true;
 		Ended = false;
 		EngineHost.QuitRequested = false;
+		// No touch, key or tilt is left held from an earlier run.
+		Input.SetButton("Tap", false);
+		Input.SetKey(KeyCode.Escape, false);
+		Tilt(0, 0);
 		string data = Path.GetFullPath(dataDir);
 		Directory.CreateDirectory(data);
 		Directory.CreateDirectory(Path.Combine(data, "cache"));
@@ -153,12 +157,6 @@ public static class Host
 				break;
 			case "show":
 				return Show();
-			case "pos":
-			{
-				var sb = new StringBuilder();
-				foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Rigidbody))) { Rigidbody r = (Rigidbody)o; sb.Append(r.name + " " + r.transform.position + " v" + r.velocity + "\n"); }
-				return sb.ToString();
-			}
 			case "quit":
 				End();
 				return "";

@@ -14,12 +14,11 @@ public partial class MainSceneController
         tempSelectedSlot1 = app.machine.slot1;
         tempSelectedSlot2 = app.machine.slot2;
         tempSelectedSlot3 = app.machine.slot3;
+        settingPanel.SetActiveRecursively(true);
         setFuelButton(selectedFuelButton, tempSelectedFuel);
         setMaterialButton(selectedSlot1Button, tempSelectedSlot1);
         setMaterialButton(selectedSlot2Button, tempSelectedSlot2);
         setMaterialButton(selectedSlot3Button, tempSelectedSlot3);
-
-        settingPanel.SetActiveRecursively(true);
         notificationPanel.SetActiveRecursively(false);
         if(app.machine.isActiveRobotSenser()) checkRobotSenser();
         setCost();

@@ -81,7 +81,7 @@ static partial class Scenes
 		design.completeMessageLabel = global::Build.Label("CompleteMessage", complete.transform, "");
 		design.completePanelCloseButton = CloseButton("CompleteCloseButton", complete.transform, complete);
 		At(design.completePanelCloseButton.transform, 0, -150);
-		design.completeImageButton = global::Build.Button("CompleteImageButton", panel, go, "onCompleteImageButtonClick", "");
+		design.completeImageButton = global::Build.Button("CompleteImageButton", panel, go, "onCompleteImageButtonClick", "Complete");
 		At(design.completeImageButton.transform, 200, -350);
 		return design;
 	}

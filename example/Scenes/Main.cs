@@ -11,7 +11,7 @@ static partial class Scenes
 
 	// Layout (world units, y up; the camera looks down from the front, -z):
 	// floor 30x30 with its top at y 0 (layer Raycast Target: drags hit it); walls 2 high around x,z in [-6.5, 6.5]
-	// (tag Background); the gate in the front wall, opening x in [-3, 3], its door hinged at x 3 and swinging out;
+	// (tag Background); the gate is the whole front wall, its door hinged at x 6 and swinging out;
 	// beyond it the shipping trigger; the machine in the centre; the belt along the back wall; the assistant at the back left.
 	static MainSceneController MainScene(bool tutorial)
 	{
@@ -19,14 +19,14 @@ static partial class Scenes
 
 		GameObject camera = global::Build.Go("Main Camera");
 		camera.tag = "MainCamera";
-		camera.transform.position = new Vector3(0, 14, -9);
+		camera.transform.position = new Vector3(0, 22, -5);
 		camera.transform.LookAt(new Vector3(0, 0, -1));
 		Camera cam = camera.AddComponent<Camera>();
 		cam.fieldOfView = 60;
 		camera.AddComponent<GameViewport>();
 		MainCamerawork work = camera.AddComponent<MainCamerawork>();
-		Transform shippingView = global::Build.Go("ShippingCamera", world, new Vector3(0, 11, -16)).transform;
-		shippingView.LookAt(new Vector3(0, 0, -7));
+		Transform shippingView = global::Build.Go("ShippingCamera", world, new Vector3(0, 16, -18)).transform;
+		shippingView.LookAt(new Vector3(0, 0, -6));
 		work.shippingCamera = shippingView;
 		work.positionDamping = 2;
 		work.rotationDamping = 2;
@@ -39,17 +39,18 @@ static partial class Scenes
 		Wall("BackWall", world, new Vector3(0, 1, 6.5f), new Vector3(14, 2, 1));
 		Wall("LeftWall", world, new Vector3(-6.5f, 1, 0), new Vector3(1, 2, 14));
 		Wall("RightWall", world, new Vector3(6.5f, 1, 0), new Vector3(1, 2, 14));
-		Wall("FrontWallLeft", world, new Vector3(-5, 1, -6.5f), new Vector3(4, 2, 1));
-		Wall("FrontWallRight", world, new Vector3(5, 1, -6.5f), new Vector3(4, 2, 1));
 
-		GameObject gard = global::Build.Go("Gard", world, new Vector3(3, 0, -6.5f));
+		// The gate is the front wall: its door, hinged at the right, swings out as it opens.
+		GameObject gard = global::Build.Go("Gard", world, new Vector3(6, 0, -6.5f));
 		BgAnm_Gard gardAnim = gard.AddComponent<BgAnm_Gard>();
-		global::Build.Box("GardDoor", gard.transform, new Vector3(-3, 1, 0), new Vector3(6, 2, 0.4f));
-		Transform openHandle = global::Build.Box("GardOpenHandle", world, new Vector3(4.5f, 1, -8), new Vector3(0.8f, 2, 0.8f)).transform;
-		Transform closeHandle = global::Build.Box("GardCloseHandle", world, new Vector3(4.5f, 1, -10), new Vector3(0.8f, 2, 0.8f)).transform;
+		GameObject door = global::Build.Box("GardDoor", gard.transform, new Vector3(-6, 1, 0), new Vector3(12, 2, 1));
+		door.tag = "Background";
+		door.AddComponent<GateDoor>().gard = gardAnim;
+		Transform openHandle = global::Build.Box("GardOpenHandle", world, new Vector3(7.5f, 1, -8), new Vector3(0.8f, 2, 0.8f)).transform;
+		Transform closeHandle = global::Build.Box("GardCloseHandle", world, new Vector3(7.5f, 1, -10), new Vector3(0.8f, 2, 0.8f)).transform;
 
 		// Low triggers: a robot's body reaches them, its AI sensor (above 0.5) does not.
-		GameObject shipping = global::Build.Box("Shipping", world, new Vector3(-1.5f, 0.2f, -9.75f), new Vector3(9, 0.4f, 4.5f), true);
+		GameObject shipping = global::Build.Box("Shipping", world, new Vector3(0, 0.2f, -10), new Vector3(14, 0.4f, 5), true);
 		Shipping ship = shipping.AddComponent<Shipping>();
 		ship.shipmentSE = new AudioClip { name = "shipment" };
 		GameObject belt = global::Build.Box("BeltConveyor", world, new Vector3(0, 0.15f, 5.2f), new Vector3(12, 0.3f, 1.4f), true);
@@ -97,8 +98,10 @@ static partial class Scenes
 		GameObject topLeft = global::Build.Go("TopLeft", panel, new Vector3(-220, 380, 0));
 		main.topLeft = topLeft;
 		main.moneyLabel = global::Build.Label("MoneyLabel", topLeft.transform, "");
+		main.moneyLabel.gameObject.AddComponent<PressPulse>();
 		main.totalShippingButton = global::Build.Go("TotalShippingButton", topLeft.transform, new Vector3(0, -40, 0));
 		main.totalShippingLabel = global::Build.Label("TotalShippingLabel", main.totalShippingButton.transform, "");
+		main.totalShippingLabel.gameObject.AddComponent<PressPulse>();
 		main.fuelBar = global::Build.Go("FuelBar", panel, new Vector3(-165, 320, 0)).AddComponent<UITiledSprite>();
 		main.fuelBar.spriteName = "fuel_bar";
 		main.fuelBar.transform.localScale = new Vector3(330, 24, 1);
@@ -178,5 +181,26 @@ static partial class Scenes
 		tween.duration = 0.3f;
 		tween.enabled = false;
 		return tween;
+	}
+}
+
+// Host stand-in for the gate door's physical shape: the plain physics has only axis-aligned boxes, so instead of
+// turning, the door's box blocks while the gate is closed (open rate at or below 0) and lets robots through while open.
+public class GateDoor : MonoBehaviour
+{
+	public BgAnm_Gard gard;
+
+	void FixedUpdate()
+	{
+		collider.enabled = gard.openRate <= 0;
+	}
+}
+
+// Host stand-in for a label's press effect (NGUI's button scale): the label grows while pressed.
+public class PressPulse : MonoBehaviour
+{
+	void OnPress(bool pressed)
+	{
+		transform.localScale = pressed ? new Vector3(1.2f, 1.2f, 1) : Vector3.one;
 	}
 }

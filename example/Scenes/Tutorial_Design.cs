@@ -7,7 +7,7 @@ static partial class Scenes
 	{
 		DesignSceneController design = DesignGui();
 		DesignSceneTutorialController tutorial = Tutorial<DesignSceneTutorialController>("design",
-			new int[] { 2, 1, 1, 1 }, new bool[] { false, true, true, true });
+			Sentences("design", 4), new bool[] { false, true, true, true });
 		tutorial.designSceneController = design;
 		tutorial.detailPanel = design.detailPanel;
 		tutorial.backButton = design.backButton;
