@@ -8,7 +8,6 @@ static partial class Scenes
 		MenuSceneController menu = MenuGui();
 		// The upgrade button the tutorial keeps locked (no upgrade is reachable from these sources).
 		GameObject upgrade = global::Build.Button("UpgradeButton", menu.designButton.transform.parent, null, null, "Upgrade");
-		upgrade.transform.localPosition = new Vector3(0, 0, 0);
 		MenuSceneTutorialController tutorial = Tutorial<MenuSceneTutorialController>("menu", Sentences("menu", 1), new bool[] { false });
 		tutorial.menuSceneController = menu;
 		tutorial.designButton = menu.designButton;
