@@ -18,15 +18,19 @@ public class Play : IDisposable
 		Console.SetOut(Log);
 		// Each start is a fresh process on the device: nothing is left from an earlier one.
 		ReservableData.ignoreSave = false;
+		EngineHost.Errors.Clear();
 		ReservableData.setDataPath(Dir, Path.Combine(Dir, "cache"));
 	}
 
 	// Saved progress as the game writes it.
-	public Play Saved(int money, int grade = 0, MachineKinds kind = MachineKinds.Normal, int fuel = 0, int slot1 = 0)
+	// robots: the count of each robot id in the factory (FactoryData.robots), none if left out.
+	public Play Saved(int money, int grade = 0, MachineKinds kind = MachineKinds.Normal, int fuel = 0, int slot1 = 0, int[] robots = null)
 	{
 		new UserData { money = money }.save();
 		new MachineData { grade = grade, activeMachine = kind, fuel = fuel, slot1 = slot1, slot2 = -1, slot3 = -1, lastLogin = DateTime.Now }.save();
-		new FactoryData().save();
+		FactoryData factory = new FactoryData();
+		if (robots != null) robots.CopyTo(factory.robots, 0);
+		factory.save();
 		return this;
 	}
 

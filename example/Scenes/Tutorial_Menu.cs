@@ -8,6 +8,8 @@ static partial class Scenes
 		MenuSceneController menu = MenuGui();
 		// The upgrade button the tutorial keeps locked (no upgrade is reachable from these sources).
 		GameObject upgrade = global::Build.Button("UpgradeButton", menu.designButton.transform.parent, null, null, "Upgrade");
+		// The scene's back button is off during the tutorial (leaving for Main here would skip the rest with saving off).
+		menu.backButton.collider.enabled = false;
 		MenuSceneTutorialController tutorial = Tutorial<MenuSceneTutorialController>("menu", Sentences("menu", 1), new bool[] { false });
 		tutorial.menuSceneController = menu;
 		tutorial.designButton = menu.designButton;
