@@ -10,8 +10,8 @@ static partial class Scenes
 	}
 
 	// Layout (world units, y up; the camera looks down from the front, -z):
-	// floor 30x30 with its top at y 0 (layer Raycast Target: drags hit it); walls 2 high around x,z in [-6.5, 6.5]
-	// (tag Background); the gate is the whole front wall, its door hinged at x 6 and swinging out;
+	// floor 30x30 with its top at y 0 (layer Raycast Target: drags hit it); walls 6 high around x,z in [-6.5, 6.5]
+	// (tag Background; a robot put back from height 10 floats down slowly and must not drift over them); the gate is the whole front wall, its door hinged at x 6 and swinging out;
 	// beyond it the shipping trigger; the machine in the centre; the belt along the back wall; the assistant at the back left.
 	static MainSceneController MainScene(bool tutorial)
 	{
@@ -36,14 +36,14 @@ static partial class Scenes
 
 		GameObject floor = global::Build.Box("Floor", world, new Vector3(0, -0.5f, 0), new Vector3(30, 1, 30));
 		floor.layer = LayerMask.NameToLayer("Raycast Target");
-		Wall("BackWall", world, new Vector3(0, 1, 6.5f), new Vector3(14, 2, 1));
-		Wall("LeftWall", world, new Vector3(-6.5f, 1, 0), new Vector3(1, 2, 14));
-		Wall("RightWall", world, new Vector3(6.5f, 1, 0), new Vector3(1, 2, 14));
+		Wall("BackWall", world, new Vector3(0, 3, 6.5f), new Vector3(14, 6, 1));
+		Wall("LeftWall", world, new Vector3(-6.5f, 3, 0), new Vector3(1, 6, 14));
+		Wall("RightWall", world, new Vector3(6.5f, 3, 0), new Vector3(1, 6, 14));
 
 		// The gate is the front wall: its door, hinged at the right, swings out as it opens.
 		GameObject gard = global::Build.Go("Gard", world, new Vector3(6, 0, -6.5f));
 		BgAnm_Gard gardAnim = gard.AddComponent<BgAnm_Gard>();
-		GameObject door = global::Build.Box("GardDoor", gard.transform, new Vector3(-6, 1, 0), new Vector3(12, 2, 1));
+		GameObject door = global::Build.Box("GardDoor", gard.transform, new Vector3(-6, 3, 0), new Vector3(12, 6, 1));
 		door.tag = "Background";
 		door.AddComponent<GateDoor>().gard = gardAnim;
 		Transform openHandle = global::Build.Box("GardOpenHandle", world, new Vector3(7.5f, 1, -8), new Vector3(0.8f, 2, 0.8f)).transform;
