@@ -35,12 +35,6 @@ public abstract class UITweener : MonoBehaviour
 		waited = 0f;
 		enabled = true;
 	}
-
-	public void Reset()
-	{
-		factor = direction > 0 ? 0f : 1f;
-		waited = 0f;
-	}
 }
 
 public class TweenPosition : UITweener

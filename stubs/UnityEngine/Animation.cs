@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Default, Loop, PingPong, ClampForever }
 	public enum PlayMode { StopSameLayer, StopAll }
 
 	public class AnimationClip : Object {
@@ -48,7 +48,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name, PlayMode mode = PlayMode.StopSameLayer) {
 			playing = this[name];
 			playing.time = 0;
@@ -58,8 +57,6 @@ namespace UnityEngine {
 			if (playing != null && playing.name == name && IsPlaying(name)) return;
 			Play(name, mode);
 		}
-		public void Stop() { playing = null; }
-		public void Stop(string name) { if (playing != null && playing.name == name) playing = null; }
 
 		// A clip that does not loop stops playing once its length has passed.
 		public bool IsPlaying(string name) { return playing != null && playing.name == name && isPlaying; }

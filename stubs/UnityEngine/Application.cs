@@ -31,14 +31,11 @@ namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float realtimeSinceStartup { get { return time; } }
 		public static int frameCount { get; internal set; }
-		public static float timeScale = 1;
 	}
 
 	public static class Debug {
 		public static void Log(object message) { System.Console.WriteLine(message); }
-		public static void LogWarning(object message) { System.Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { System.Console.Error.WriteLine("Error: " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color)) {}
 	}

@@ -3,20 +3,15 @@ namespace UnityEngine {
 	public class AudioClip : Object {}
 	public class Texture : Object { public int width, height; }
 	public class Texture2D : Texture {}
-	public class Shader : Object {}
 	public class Material : Object {
 		public Color color = Color.white;
-		public Texture mainTexture;
-		public Shader shader;
 	}
 	public class TextAsset : Object {
-		public TextAsset() {}
 		public TextAsset(string text) { this.text = text; }
 		public string text { get; private set; }
 	}
 
 	public class Renderer : Component {
-		public bool enabled = true;
 		public Material material, sharedMaterial;
 	}
 	public class MeshRenderer : Renderer {}

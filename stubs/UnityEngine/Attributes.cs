@@ -1,8 +1,5 @@
 // Stand-in for UnityEngine's script attributes (the engine can't be had here): markers only.
 namespace UnityEngine {
 	public sealed class HideInInspector : System.Attribute {}
-	public sealed class SerializeField : System.Attribute {}
-	public sealed class ExecuteInEditMode : System.Attribute {}
-	public sealed class AddComponentMenu : System.Attribute { public AddComponentMenu(string menuName) {} }
 	public sealed class RequireComponent : System.Attribute { public RequireComponent(System.Type type) {} }
 }

@@ -17,20 +17,14 @@ namespace UnityEngine {
 		public Component GetComponent(System.Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
-		public Component[] GetComponents(System.Type type) { return owner.GetComponents(type); }
 		public Component GetComponentInChildren(System.Type type) { return owner.GetComponentInChildren(type); }
-		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
-		public Component[] GetComponentsInChildren(System.Type type, bool includeInactive = false) { return owner.GetComponentsInChildren(type, includeInactive); }
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.BroadcastMessage(methodName, value, options); }
 
 		public Collider collider { get { return owner.collider; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Animation animation { get { return owner.animation; } }
-		public Renderer renderer { get { return owner.renderer; } }
-		public Camera camera { get { return owner.camera; } }
 	}
 
 	public class Behaviour : Component {
@@ -64,17 +58,10 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public Coroutine StartCoroutine(string methodName, object value = null) {
-			object r = EngineHost.Invoke(this, methodName, value);
-			return r as Coroutine;
-		}
-
 		public void StopAllCoroutines() {
 			foreach (Coroutine c in coroutines) c.done = true;
 			coroutines.Clear();
 		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction {}

@@ -195,11 +195,6 @@ namespace UnityEngine {
 			return true;
 		}
 
-		internal static object Invoke(MonoBehaviour mb, string name, object arg) {
-			MethodInfo m = Pick(Find(mb.GetType(), name), arg, arg != null);
-			return m == null ? null : Run(mb, m, arg);
-		}
-
 		static object Run(Component c, MethodInfo m, object arg) {
 			object[] args = new object[m.GetParameters().Length];
 			if (args.Length == 1) {

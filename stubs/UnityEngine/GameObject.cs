@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name) : this(name, true) {}
 		internal GameObject(string name, bool withTransform) {
 			this.name = name;
@@ -25,8 +24,6 @@ namespace UnityEngine {
 
 		// The own flag, as the scripts use it (SetActiveRecursively sets it on the children as well).
 		public bool active { get { return activeFlag; } set { SetActive(value); } }
-		public bool activeSelf { get { return activeFlag; } }
-		public bool activeInHierarchy { get { return activeFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value) {
 			if (activeFlag == value) return;
@@ -68,17 +65,6 @@ namespace UnityEngine {
 		}
 		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 
-		public Component[] GetComponentsInChildren(System.Type type, bool includeInactive = false) {
-			var list = new List<Component>();
-			CollectInChildren(type, includeInactive, list);
-			return list.ToArray();
-		}
-		void CollectInChildren(System.Type type, bool inactive, List<Component> list) {
-			if (!activeFlag && !inactive) return;
-			list.AddRange(GetComponents(type));
-			foreach (Transform t in transform.children) t.gameObject.CollectInChildren(type, inactive, list);
-		}
-
 		public Component AddComponent(System.Type type) {
 			Component c = (Component)System.Activator.CreateInstance(type);
 			c.gameObject = this;
@@ -97,7 +83,6 @@ namespace UnityEngine {
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
 			if (!activeFlag) return;
@@ -111,7 +96,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) {
 			GameObject[] found = FindGameObjectsWithTag(tag);
 			return found.Length > 0 ? found[0] : null;
@@ -123,7 +107,5 @@ namespace UnityEngine {
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 	}
 }

@@ -2,11 +2,11 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum KeyCode { None, Escape, Menu, Return, Space }
+	public enum KeyCode { None, Escape }
 
 	public static class Input {
 		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
-		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration;
@@ -17,19 +17,16 @@ namespace UnityEngine {
 		}
 		public static void SetKey(KeyCode key, bool isHeld) {
 			if (keys.Contains(key) == isHeld) return;
-			if (isHeld) { keys.Add(key); keysDown.Add(key); } else { keys.Remove(key); keysUp.Add(key); }
+			if (isHeld) { keys.Add(key); keysDown.Add(key); } else keys.Remove(key);
 		}
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 
-		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static bool GetButtonUp(string name) { return up.Contains(name); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
 
 		// The frame loop clears the presses and releases at the end of each frame.
-		internal static void EndFrame() { down.Clear(); up.Clear(); keysDown.Clear(); keysUp.Clear(); }
+		internal static void EndFrame() { down.Clear(); up.Clear(); keysDown.Clear(); }
 	}
 }

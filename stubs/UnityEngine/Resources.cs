@@ -12,8 +12,6 @@ namespace UnityEngine {
 			assets[path] = asset;
 		}
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
 		// The asset under path as that type (a GameObject's component of it); a missing Material is a blank one named by the path.
 		public static Object Load(string path, System.Type type) {
 			Object a;

@@ -14,8 +14,6 @@ namespace UnityEngine {
 
 		/// <summary>A float in min..max inclusive.</summary>
 		public static float Range(float min, float max) { return min + (max - min) * value; }
-		/// <summary>An int in min..max-1 (max itself when min == max).</summary>
-		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 
 		/// <summary>A uniformly random rotation.</summary>
 		public static Quaternion rotation {

@@ -5,21 +5,10 @@ namespace UnityEngine {
 
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 
-		public Vector3 size { get { return extents * 2f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
-		public bool Contains(Vector3 p) {
-			Vector3 a = min, b = max;
-			return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
-		}
-
 		/// <summary>Distance along the ray to where it enters the box; false if it misses or starts inside.</summary>
-		public bool IntersectRay(Ray ray, out float distance) {
-			int axis;
-			return IntersectRay(ray, out distance, out axis);
-		}
-
 		internal bool IntersectRay(Ray ray, out float distance, out int axis) {
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 			Vector3 a = min, b = max, o = ray.origin, d = ray.direction;

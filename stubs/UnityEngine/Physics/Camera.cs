@@ -6,9 +6,7 @@ namespace UnityEngine {
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public float depth;
-		public int cullingMask = -1;
 		/// <summary>The viewport as fractions of the screen (0..1, origin bottom left).</summary>
 		public Rect rect = new Rect(0, 0, 1, 1);
 

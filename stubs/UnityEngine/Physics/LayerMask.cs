@@ -4,13 +4,7 @@ namespace UnityEngine {
 		/// <summary>The project's layers: the built-in ones and the game's own from 8 on.</summary>
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "Raycast Target" };
 
-		public int value;
-
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { LayerMask m; m.value = v; return m; }
-
 		/// <summary>The layer number of a name, or -1 if there is none.</summary>
 		public static int NameToLayer(string name) { return System.Array.IndexOf(names, name); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] ?? "" : ""; }
 	}
 }

@@ -4,10 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public static class Physics {
-		public const int IgnoreRaycastLayer = 1 << 2;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
-
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
 		/// <summary>Colliders touching now, with whether the contact is a trigger one.</summary>
@@ -129,12 +125,6 @@ namespace UnityEngine {
 				r.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hit) {
-			return Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers);
-		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) {
-			return Raycast(ray, out hit, distance, DefaultRaycastLayers);
-		}
 		/// <summary>The nearest collider (triggers too) on a layer in layerMask that the ray enters within distance.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) {
 			hit = new RaycastHit();
@@ -148,9 +138,6 @@ namespace UnityEngine {
 				hit.collider = c;
 				hit.distance = d;
 				hit.point = ray.GetPoint(d);
-				Vector3 n = Vector3.zero;
-				n[axis] = ray.direction[axis] > 0 ? -1f : 1f;
-				hit.normal = n;
 			}
 			return found;
 		}

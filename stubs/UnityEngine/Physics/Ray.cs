@@ -13,11 +13,10 @@ namespace UnityEngine {
 	}
 
 	public struct RaycastHit {
-		public Vector3 point, normal;
+		public Vector3 point;
 		public float distance;
 		public Collider collider;
 
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 		/// <summary>The rigidbody's transform when the collider has one, else the collider's own.</summary>
 		public Transform transform {
 			get {

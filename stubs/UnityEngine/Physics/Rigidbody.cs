@@ -31,8 +31,6 @@ namespace UnityEngine {
 	/// <summary>What an OnCollisionEnter receiver is told about the other side of the contact.</summary>
 	public class Collision {
 		public Collider collider;
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 }
