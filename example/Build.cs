@@ -25,12 +25,6 @@ public static class Build
 		return go;
 	}
 
-	// Adds a component and returns it.
-	public static T Add<T>(GameObject go) where T : Component
-	{
-		return go.AddComponent<T>();
-	}
-
 	public static UILabel Label(string name, Transform parent, string text)
 	{
 		UILabel label = Go(name, parent).AddComponent<UILabel>();
@@ -68,6 +62,16 @@ public static class Build
 			Label("Label", go.transform, text);
 		}
 		return go;
+	}
+
+	// A button that also plays the tweens of `closes` backward (shrinks it shut).
+	public static GameObject CloseButton(string name, Transform parent, GameObject target, string function, GameObject closes)
+	{
+		GameObject button = Button(name, parent, target, function, "");
+		UIButtonTween tween = button.AddComponent<UIButtonTween>();
+		tween.tweenTarget = closes;
+		tween.forward = false;
+		return button;
 	}
 
 	// A world object with a box collider of the given size.

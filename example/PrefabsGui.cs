@@ -34,10 +34,7 @@ static partial class Prefabs
 	// A dialog button: sends its function to the dialog and shrinks it.
 	static GameObject DialogButton(string name, GameObject dialog, string function)
 	{
-		GameObject button = Build.Button(name, dialog.transform, dialog, function, "");
-		button.AddComponent<UIButtonTween>().tweenTarget = dialog;
-		button.GetComponent<UIButtonTween>().forward = false;
-		return button;
+		return Build.CloseButton(name, dialog.transform, dialog, function, dialog);
 	}
 
 	static void Register_GuiDialogs()

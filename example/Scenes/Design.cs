@@ -70,7 +70,7 @@ static partial class Scenes
 		At(design.actionButton.transform, 180, -240);
 		global::Build.Button("TwitterButton", detail.transform, go, "postToTwitter", "Twitter").transform.localPosition = new Vector3(-180, -240, 0);
 		global::Build.Button("FacebookButton", detail.transform, go, "postToFacebook", "Facebook").transform.localPosition = new Vector3(0, -240, 0);
-		design.detailPanelCloseButton = CloseButton("DetailCloseButton", detail.transform, detail);
+		design.detailPanelCloseButton = global::Build.CloseButton("DetailCloseButton", detail.transform, null, null, detail);
 		At(design.detailPanelCloseButton.transform, 0, -320);
 
 		// Completion popup: grows open when the controller shows it.
@@ -79,7 +79,7 @@ static partial class Scenes
 		PopPanel(complete, Vector3.zero);
 		global::Build.SlicedSprite("Background", complete.transform, "panel");
 		design.completeMessageLabel = global::Build.Label("CompleteMessage", complete.transform, "");
-		design.completePanelCloseButton = CloseButton("CompleteCloseButton", complete.transform, complete);
+		design.completePanelCloseButton = global::Build.CloseButton("CompleteCloseButton", complete.transform, null, null, complete);
 		At(design.completePanelCloseButton.transform, 0, -150);
 		design.completeImageButton = global::Build.Button("CompleteImageButton", panel, go, "onCompleteImageButtonClick", "Complete");
 		At(design.completeImageButton.transform, 200, -350);

@@ -62,15 +62,6 @@ static partial class Scenes
 		return tween;
 	}
 
-	static GameObject CloseButton(string name, Transform parent, GameObject panel)
-	{
-		GameObject button = global::Build.Button(name, parent, null, null, "");
-		UIButtonTween tween = button.AddComponent<UIButtonTween>();
-		tween.tweenTarget = panel;
-		tween.forward = false;
-		return button;
-	}
-
 	// The tutorial: controller T on "Tutorial" with one TutorialChapter child per chapter
 	// (sentences "tutorial_<label>_<chapter>_<i>"), and its window "TutorialGUI": a message box that
 	// takes clicks (onMessageBoxClick) with the typewriter text and its next icon.

@@ -6,12 +6,10 @@ static partial class Scenes
 	static void Build_Tutorial_Main()
 	{
 		MainSceneController main = MainScene(true);
-		int[] sentences = new int[11];
-		for (int i = 0; i < sentences.Length; i++) sentences[i] = SentenceCount("main", i);
 		// Chapters 8 and 9 complete at once, so they wait for a tap after their last sentence.
 		bool[] waitTap = new bool[11];
 		waitTap[8] = waitTap[9] = true;
-		MainSceneTutorialController tutorial = Tutorial<MainSceneTutorialController>("main", sentences, waitTap);
+		MainSceneTutorialController tutorial = Tutorial<MainSceneTutorialController>("main", Sentences("main", 11), waitTap);
 		tutorial.mainSceneController = main;
 		tutorial.nejiko = main.nejiko.gameObject;
 		tutorial.naviAnim = main.nabiAnm;
@@ -36,12 +34,13 @@ static partial class Scenes
 		tutorial.chapters[10].indicator = IndicatorAt(main.nejiko.gameObject, new Vector3(0, 2, 0));
 	}
 
-	// How many sentences "tutorial_<scene>_<chapter>_<i>" the English string table holds.
-	static int SentenceCount(string scene, int chapter)
+	// Sentence counts of a tutorial's chapters: how many "tutorial_<scene>_<chapter>_<i>" the English string table holds.
+	static int[] Sentences(string scene, int chapters)
 	{
 		string text = global::Build.ReadText("Strings_English.txt");
-		int n = 0;
-		while (text.Contains("\ntutorial_" + scene + "_" + chapter + "_" + n + "=")) n++;
-		return n;
+		int[] counts = new int[chapters];
+		for (int i = 0; i < chapters; i++)
+			while (text.Contains("\ntutorial_" + scene + "_" + i + "_" + counts[i] + "=")) counts[i]++;
+		return counts;
 	}
 }

@@ -12,12 +12,4 @@ static partial class Scenes
 		tutorial.mainSceneController = main;
 		tutorial.registerSE = new AudioClip { name = "register" };
 	}
-
-	// Sentence counts of a tutorial's chapters, as the English string table holds them.
-	static int[] Sentences(string scene, int chapters)
-	{
-		int[] counts = new int[chapters];
-		for (int i = 0; i < chapters; i++) counts[i] = SentenceCount(scene, i);
-		return counts;
-	}
 }
