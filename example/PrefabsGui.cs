@@ -127,4 +127,27 @@ static partial class Prefabs
 		}
 		Resources.Register("GUI/DesignPanel", root);
 	}
+
+	// One upgrade page: the machine's name, grade and next price, and its grade up and use buttons.
+	static void Register_GuiUpgradePanel()
+	{
+		GameObject root = Build.Go("UpgradePanel");
+		UpgradePanel panel = root.AddComponent<UpgradePanel>();
+		panel.backgound = Draggable(Build.Box("Background", root.transform, new Vector3(0, 0, 10), new Vector3(600, 600, 1)));
+		Build.SlicedSprite("Sprite", panel.backgound.transform, "panel");
+		panel.items = new GameObject[3];
+		string[] labels = { "NameLabel", "GradeLabel", "PriceLabel" };
+		for (int i = 0; i < 3; i++)
+		{
+			panel.items[i] = Build.Label(labels[i], root.transform, "").gameObject;
+			panel.items[i].transform.localPosition = new Vector3(0, 200 - i * 80, 0);
+		}
+		panel.buttons = new GameObject[] {
+			Build.Button("GradeUpButton", root.transform, null, "onGradeUpButtonClick", ""),
+			Build.Button("UseButton", root.transform, null, "onUseButtonClick", "")
+		};
+		panel.buttons[0].transform.localPosition = new Vector3(-120, -150, 0);
+		panel.buttons[1].transform.localPosition = new Vector3(120, -150, 0);
+		Resources.Register("GUI/UpgradePanel", root);
+	}
 }

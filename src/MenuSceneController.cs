@@ -5,6 +5,7 @@ public class MenuSceneController : AbstractSceneController {
 	
 	public UILabel titleLabel;
 	public GameObject designButton;
+	public GameObject upgradeButton;
 	public GameObject helpButton;
 	public GameObject backButton;
 	
@@ -13,6 +14,7 @@ public class MenuSceneController : AbstractSceneController {
 
 		titleLabel.text = (string) Localization.getString("title_menu");
 		ButtonUtil.setLabel(designButton, (string) Localization.getString("title_design"));
+		ButtonUtil.setLabel(upgradeButton, (string) Localization.getString("title_upgrade"));
 		ButtonUtil.setLabel(helpButton, (string) Localization.getString("title_help"));
 		ButtonUtil.setLabel(backButton, (string) Localization.getString("back"));
 	}
@@ -24,6 +26,10 @@ public class MenuSceneController : AbstractSceneController {
 	
 	public virtual void onDesignButtonClick() {
 		chengeScene("Design");
+	}
+	
+	public virtual void onUpgradeButtonClick() {
+		chengeScene("Upgrade");
 	}
 	
 	public virtual void onHelpButtonClick() {

@@ -53,11 +53,14 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void NewMachineTutorialAsksForTheRepairFee()
+	public void FirstChangeToVintageAsksForTheRepairFeeThenMainHoldsIt()
 	{
 		using (Play p = new Play().Saved(4500).Start())
 		{
-			p.Run("click StartButton", "load Tutorial_NewMachine");
+			Assert.Contains("scene: Tutorial_NewMachine", p.Run("click StartButton", "click MenuButton", "click UpgradeButton", "click Vintage/UseButton", "show"));
+			string machineFile = Path.Combine(p.Dir, "MachineData");
+			// Nothing is saved until the tutorial ends.
+			Assert.Contains("<activeMachine>Normal</activeMachine>", File.ReadAllText(machineFile));
 			string ask = p.Run(Next(16, "show"));
 			Assert.Contains("label Message: The repair costs 3500G.", ask);
 			Assert.Contains("label DialogMessage: Pay 3500G to repair the vintage machine?", ask);
@@ -69,6 +72,11 @@ public class TutorialTests
 			Assert.Contains("scene: Main", p.Run(Next(4, "show")));
 			Assert.True(Play.App.user.checkVintageMachineTutorial);
 			Assert.Contains("<money>1000</money>", File.ReadAllText(Path.Combine(p.Dir, "UserData")));
+			Assert.Contains("<activeMachine>Vintage</activeMachine>", File.ReadAllText(machineFile));
+			Assert.Contains("Slot1Button/Label: Fiber", p.Run("tap Machine", "show"));
+			// Once repaired, a change needs no tutorial.
+			Assert.Contains("scene: Main", p.Run("click CancelButton", "click MenuButton", "click UpgradeButton", "click Normal/UseButton", "show"));
+			Assert.Equal(MachineKinds.Normal, Play.App.machine.activeMachine);
 			Assert.Empty(EngineHost.Errors);
 		}
 	}

@@ -1,4 +1,4 @@
-// Host-built Menu scene (what the scene file held): title, buttons to Design and Help, back to Main.
+// Host-built Menu scene (what the scene file held): title, buttons to Design, Upgrade and Help, back to Main.
 using UnityEngine;
 
 static partial class Scenes
@@ -19,6 +19,7 @@ static partial class Scenes
 		menu.titleLabel.transform.localPosition = new Vector3(0, 350, 0);
 		menu.designButton = global::Build.Button("DesignButton", panel, go, "onDesignButtonClick", "");
 		menu.designButton.transform.localPosition = new Vector3(0, 100, 0);
+		menu.upgradeButton = global::Build.Button("UpgradeButton", panel, go, "onUpgradeButtonClick", "");
 		menu.helpButton = global::Build.Button("HelpButton", panel, go, "onHelpButtonClick", "");
 		menu.helpButton.transform.localPosition = new Vector3(0, -100, 0);
 		menu.backButton = global::Build.Button("BackButton", panel, go, "onBackButtonClick", "");
