@@ -106,13 +106,20 @@ static partial class Prefabs
 		return go;
 	}
 
+	// A page's background: dragging it moves the carousel.
+	static GameObject PageBackground(GameObject page)
+	{
+		GameObject background = Draggable(Build.Box("Background", page.transform, new Vector3(0, 0, 10), new Vector3(600, 600, 1)));
+		Build.SlicedSprite("Sprite", background.transform, "panel");
+		return background;
+	}
+
 	// One catalogue page: six items (2 x 3), each a robot view with its number and name.
 	static void Register_GuiDesignPanel()
 	{
 		GameObject root = Build.Go("DesignPanel");
 		DesignPanel panel = root.AddComponent<DesignPanel>();
-		panel.backgound = Draggable(Build.Box("Background", root.transform, new Vector3(0, 0, 10), new Vector3(600, 600, 1)));
-		Build.SlicedSprite("Sprite", panel.backgound.transform, "panel");
+		panel.backgound = PageBackground(root);
 		panel.items = new GameObject[6];
 		for (int i = 0; i < 6; i++)
 		{
@@ -133,8 +140,7 @@ static partial class Prefabs
 	{
 		GameObject root = Build.Go("UpgradePanel");
 		UpgradePanel panel = root.AddComponent<UpgradePanel>();
-		panel.backgound = Draggable(Build.Box("Background", root.transform, new Vector3(0, 0, 10), new Vector3(600, 600, 1)));
-		Build.SlicedSprite("Sprite", panel.backgound.transform, "panel");
+		panel.backgound = PageBackground(root);
 		panel.items = new GameObject[3];
 		string[] labels = { "NameLabel", "GradeLabel", "PriceLabel" };
 		for (int i = 0; i < 3; i++)

@@ -25,10 +25,8 @@ static partial class Scenes
 		design.silhouetteMaterial = new Material { name = "silhouette", color = Color.black };
 		design.popupSE = new AudioClip();
 
-		design.titleLabel = global::Build.Label("TitleLabel", panel, "");
-		At(design.titleLabel, 0, 350);
-		design.backButton = global::Build.Button("BackButton", panel, go, "onBackButtonClick", "");
-		At(design.backButton.transform, -200, -350);
+		design.titleLabel = TitleLabel(panel);
+		design.backButton = BackButton(panel, go);
 
 		// Pages: a grid of DesignPanel copies that the carousel camera moves along; the dots under them.
 		design.carousel = CarouselCamera(go.transform, root);

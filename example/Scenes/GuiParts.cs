@@ -24,6 +24,22 @@ static partial class Scenes
 		return new Texture2D { name = "fade", width = 16, height = 16 };
 	}
 
+	// A screen's title at the top.
+	static UILabel TitleLabel(Transform panel)
+	{
+		UILabel label = global::Build.Label("TitleLabel", panel, "");
+		label.transform.localPosition = new Vector3(0, 350, 0);
+		return label;
+	}
+
+	// A screen's back button at the bottom left, sending onBackButtonClick to its controller.
+	static GameObject BackButton(Transform panel, GameObject controller)
+	{
+		GameObject button = global::Build.Button("BackButton", panel, controller, "onBackButtonClick", "");
+		button.transform.localPosition = new Vector3(-200, -350, 0);
+		return button;
+	}
+
 	// A camera that drags move between pages: Carousel on a UIDraggableCamera, sized to the widget root.
 	static Carousel CarouselCamera(Transform parent, UIRoot root)
 	{

@@ -11,10 +11,8 @@ static partial class Scenes
 		Transform panel = GuiRoot("UI Root", out root);
 		HelpSceneController help = root.gameObject.AddComponent<HelpSceneController>();
 		help.fadeOutTexture = FadeTexture();
-		help.titleLabel = global::Build.Label("TitleLabel", panel, "");
-		help.titleLabel.transform.localPosition = new Vector3(0, 350, 0);
-		help.backButton = global::Build.Button("BackButton", panel, root.gameObject, "onBackButtonClick", "");
-		help.backButton.transform.localPosition = new Vector3(-200, -350, 0);
+		help.titleLabel = TitleLabel(panel);
+		help.backButton = BackButton(panel, root.gameObject);
 
 		Carousel carousel = CarouselCamera(root.transform, root);
 		GameObject pages = PageGrid(root.transform);

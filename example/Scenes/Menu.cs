@@ -15,15 +15,13 @@ static partial class Scenes
 		MenuSceneController menu = root.gameObject.AddComponent<MenuSceneController>();
 		menu.fadeOutTexture = FadeTexture();
 		GameObject go = root.gameObject;
-		menu.titleLabel = global::Build.Label("TitleLabel", panel, "");
-		menu.titleLabel.transform.localPosition = new Vector3(0, 350, 0);
+		menu.titleLabel = TitleLabel(panel);
 		menu.designButton = global::Build.Button("DesignButton", panel, go, "onDesignButtonClick", "");
 		menu.designButton.transform.localPosition = new Vector3(0, 100, 0);
 		menu.upgradeButton = global::Build.Button("UpgradeButton", panel, go, "onUpgradeButtonClick", "");
 		menu.helpButton = global::Build.Button("HelpButton", panel, go, "onHelpButtonClick", "");
 		menu.helpButton.transform.localPosition = new Vector3(0, -100, 0);
-		menu.backButton = global::Build.Button("BackButton", panel, go, "onBackButtonClick", "");
-		menu.backButton.transform.localPosition = new Vector3(-200, -350, 0);
+		menu.backButton = BackButton(panel, go);
 		return menu;
 	}
 }

@@ -11,10 +11,8 @@ static partial class Scenes
 		GameObject go = root.gameObject;
 		UpgradeSceneController upgrade = go.AddComponent<UpgradeSceneController>();
 		upgrade.fadeOutTexture = FadeTexture();
-		upgrade.titleLabel = global::Build.Label("TitleLabel", panel, "");
-		At(upgrade.titleLabel, 0, 350);
-		upgrade.backButton = global::Build.Button("BackButton", panel, go, "onBackButtonClick", "");
-		At(upgrade.backButton.transform, -200, -350);
+		upgrade.titleLabel = TitleLabel(panel);
+		upgrade.backButton = BackButton(panel, go);
 		upgrade.carousel = CarouselCamera(go.transform, root);
 		upgrade.itemsPanel = PageGrid(go.transform);
 		upgrade.pagersPanel = global::Build.Go("Pagers", panel, new Vector3(0, -290, 0));
