@@ -34,9 +34,8 @@ public class AbstractSceneController : MonoBehaviour
 	
 	public virtual void OnGUI () {
 		
- 		// Checked in OnGUI, which can run several times a frame, so onBackButtonPushed may fire
- 		// more than once per press.
- 		if(Input.GetKeyDown(KeyCode.Escape)) onBackButtonPushed();
+ 		// OnGUI runs several times a frame, so the key is checked on the repaint event alone.
+ 		if(Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint) onBackButtonPushed();
 		
  		// Once the fade-in is finished nothing is drawn.
  		if( alpha == 0 && fadeDir == -1 )return;
@@ -48,9 +47,11 @@ public class AbstractSceneController : MonoBehaviour
 		if(!fadeOutTexture) return;
 		
 		// Fade-in takes about 1.25 seconds at 0.8 per second; fade-out about 0.67 seconds at 1.5
-		// per second.
-		if( fadeDir == -1) alpha += fadeDir * fadeInSpeed * Time.deltaTime;
-		else alpha += fadeDir * fadeOutSpeed * Time.deltaTime;
+		// per second. The alpha moves once a frame, on the repaint event.
+		if( Event.current.type == EventType.Repaint ){
+			if( fadeDir == -1) alpha += fadeDir * fadeInSpeed * Time.deltaTime;
+			else alpha += fadeDir * fadeOutSpeed * Time.deltaTime;
+		}
 			
 		alpha = Mathf.Clamp01(alpha);	
 

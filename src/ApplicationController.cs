@@ -103,9 +103,8 @@ public class ApplicationController:MonoBehaviour {
 			fullFilePath = loadXML(cachePath+"/"+"UserData.tmp");
 			if(string.IsNullOrEmpty(fullFilePath))
 				fullFilePath = loadXML(dataPath+"/"+"UserData.tmp");
-			if(!string.IsNullOrEmpty(fullFilePath))
-				user = deserializeObject(fullFilePath, typeof(UserData))  as UserData;
-				else user = new UserData();
+			user = deserializeBackup(fullFilePath, typeof(UserData))  as UserData;
+			if(user == null) user = new UserData();
 		}
 		try{
 			fullFilePath = loadXML(dataPath+"/"+"MachineData");
@@ -119,9 +118,8 @@ public class ApplicationController:MonoBehaviour {
 			fullFilePath = loadXML(cachePath+"/"+"MachineData.tmp");
 			if(string.IsNullOrEmpty(fullFilePath))
 				fullFilePath = loadXML(dataPath+"/"+"MachineData.tmp");
-			if(!string.IsNullOrEmpty(fullFilePath))
-				machine = deserializeObject(fullFilePath, typeof(MachineData))  as MachineData;
-				else {
+			machine = deserializeBackup(fullFilePath, typeof(MachineData))  as MachineData;
+			if(machine == null) {
 					// The grade is pulled with a regex from the damaged primary file before the
 					// fresh MachineData replaces it, so machine grade progress survives even when
 					// no backup parses.
@@ -142,9 +140,8 @@ public class ApplicationController:MonoBehaviour {
 			fullFilePath = loadXML(cachePath+"/"+"FactoryData.tmp");
 			if(string.IsNullOrEmpty(fullFilePath))
 				fullFilePath = loadXML(dataPath+"/"+"FactoryData.tmp");		
-			if(!string.IsNullOrEmpty(fullFilePath))
-				factory = deserializeObject(fullFilePath, typeof(FactoryData))  as FactoryData;
-				else factory = new FactoryData();				
+			factory = deserializeBackup(fullFilePath, typeof(FactoryData))  as FactoryData;
+			if(factory == null) factory = new FactoryData();
 		}
 		Debug.Log("Load Data");
 		return true;
@@ -227,6 +224,16 @@ public class ApplicationController:MonoBehaviour {
 		settings.XmlResolver = null;
 		XmlReader reader = XmlReader.Create(stream, settings);
 		return serializer.Deserialize(reader);
+	}
+
+	//バックアップが無いか壊れている場合はnullを返す
+	private object deserializeBackup(string pXmlizedString,Type type) {
+		if(string.IsNullOrEmpty(pXmlizedString)) return null;
+		try{
+			return deserializeObject(pXmlizedString, type);
+		}catch (Exception){
+			return null;
+		}
 	}
 
 	private string loadXML (string loadFilePath) {

@@ -1,18 +1,17 @@
 /// <summary>
-/// Static state is shared by every instance, so several belts all advance one timer and snap back
-/// together.
+/// Each belt keeps its own timer and position, and snaps back to its own start.
 /// </summary>
 [System.Serializable]
 public class BgAnm_Belt_move : UnityEngine.MonoBehaviour
 {
 	[System.NonSerialized]
-	public static float beltmov;
+	public float beltmov;
 	
 	[System.NonSerialized]
-	public static UnityEngine.Vector3 nowPosition;
+	public UnityEngine.Vector3 nowPosition;
 	
 	[System.NonSerialized]
-	public static UnityEngine.Vector3 startPosition;
+	public UnityEngine.Vector3 startPosition;
 	
 	public virtual void Start()
 	{

@@ -35,9 +35,8 @@ public class ConfirmDialog : Dialog
 			Dialog.instance = obj.GetComponent<ConfirmDialog>();
 			Dialog.instance.title.text = titleText;
 			Dialog.instance.message.text = messageText;
-			// A null delegate keeps the previous delegate, so messages may go to the object of an
-			// earlier dialog.
-			if(_delegate) Dialog.@delegate = _delegate;
+			// A null delegate clears the previous one, so no message goes to an earlier dialog's object.
+			Dialog.@delegate = _delegate;
 		}
 	}
 	

@@ -39,7 +39,7 @@ public class ConfirmExitDialog : ConfirmDialog
 		
 			Dialog.instance = obj.GetComponent<ConfirmExitDialog>();
 
-			if(_delegate) Dialog.@delegate = _delegate;
+			Dialog.@delegate = _delegate;
 		}
 	}
 	

@@ -52,7 +52,7 @@ public class Dialog : MonoBehaviour
 			Dialog.instance = obj.GetComponent<Dialog>();
 			Dialog.instance.title.text = titleText;
 			Dialog.instance.message.text = messageText;
-			if(_delegate) Dialog.@delegate = _delegate;
+			Dialog.@delegate = _delegate;
 		}
 	}
 	

@@ -57,8 +57,8 @@ public class ReservableData
 		
 			str = serializeObject();
 			// Errors from serializeObject are not caught here and reach the caller; errors from
-			// writing the file are logged inside createXML and save still returns true.
-			createXML (str);
+			// writing the file are logged inside createXML and save returns false.
+			if(!createXML (str)) return false;
 	
 			Debug.Log("Save " + GetType().ToString() );
 		}
@@ -92,7 +92,7 @@ public class ReservableData
 	
 	//一時ディレクトリに作成して、データディレクトリにコピーする。
 	//XMLの形で保存される。
-	private void createXML(string data)
+	private bool createXML(string data)
 	{
 		StreamWriter sw = null;
 		
@@ -117,24 +117,28 @@ public class ReservableData
 			
 			//XMLデータの書き込み
 			sw.Write(data);
-			sw.Close();
 		}
 		catch(System.Exception e)
 		{
 			Debug.Log(e.Message);
-		}		
+			return false;
+		}
+		finally
+		{
+			if(sw != null) sw.Close();
+		}
 		
 
 		//作成したファイルを保存先にコピー
 		try{
-			// Runs even if the temp write failed, in which case an older temp file may be copied,
-			// or the copy throws and is only logged.
 			System.IO.File.Copy(tempfilePath, writeFilePath, true);	
 		}
 		catch(System.Exception e)
 		{
 			Debug.Log(e.Message);
+			return false;
 		}
 
+		return true;
 	}
 }

@@ -47,9 +47,7 @@ public class ShareAchieveDialog : Dialog
 			// set.
 			Dialog.instance.message.text = message;
 			(Dialog.instance as ShareAchieveDialog).achievement = _achievement;
-			if(_delegate){
-				Dialog.@delegate = _delegate;
-			}
+			Dialog.@delegate = _delegate;
 		}
 	}
 	

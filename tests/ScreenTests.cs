@@ -111,9 +111,15 @@ public class ScreenTests
 				Transform t = Host.FindActive(n).transform;
 				return FormattableString.Invariant($"{t.position.x:F4} {t.position.y:F4} {t.rotation.x:F4} {t.rotation.y:F4} {t.rotation.z:F4}");
 			};
+			// A second belt runs on its own, from its own place.
+			GameObject belt = new GameObject("SecondBelt");
+			belt.transform.position = new Vector3(0, 0, -3);
+			belt.AddComponent<BgAnm_Belt_move>();
 			string[] before = Array.ConvertAll(moving, n => pose(n));
 			p.Run("wait 0.2");
 			for (int i = 0; i < moving.Length; i++) Assert.NotEqual(before[i], pose(moving[i]));
+			Assert.Equal(5.2f, Host.FindActive("Belt").transform.position.z, 3);
+			Assert.InRange(belt.transform.position.x, 0.15f, 0.25f);
 			Transform camera = Host.FindActive("Main Camera").transform, shippingView = Host.FindActive("ShippingCamera").transform;
 			Vector3 home = camera.position;
 			p.Run("click ShippingButton", "wait 2");

@@ -104,4 +104,36 @@ public class StartTests
 			Assert.False(Play.App.isTutorial);
 		}
 	}
+
+	[Fact]
+	public void FilesWhoseTmpCopiesAreDamagedTooStartAfreshButKeepTheMachineGrade()
+	{
+		using (Play p = new Play())
+		{
+			Write(p, "UserData", "<UserData><money>9");
+			Write(p, "cache/UserData.tmp", "<UserData><mon");
+			Write(p, "MachineData", "<MachineData><grade>5</grade><fu");
+			Write(p, "cache/MachineData.tmp", "<MachineData><gra");
+			Write(p, "FactoryData", "<FactoryData><robots><int>1</in");
+			Write(p, "cache/FactoryData.tmp", "<FactoryData><rob");
+			p.Start();
+			Assert.Empty(UnityEngine.EngineHost.Errors);
+			Assert.Equal(100, Play.App.user.money);
+			Assert.Equal(5, Play.App.machine.grade);
+			Assert.Contains("scene: Main", p.Run("click StartButton", "show"));
+		}
+	}
+
+	[Fact]
+	public void ASaveThatCannotWriteItsCacheCopyFailsAndKeepsTheFile()
+	{
+		using (Play p = new Play().Saved(500).Start())
+		{
+			p.Run("click StartButton");
+			Directory.Delete(Path.Combine(p.Dir, "cache"), true);
+			Play.App.user.money = 1;
+			Assert.False(Play.App.user.save());
+			Assert.Contains("<money>500</money>", File.ReadAllText(Path.Combine(p.Dir, "UserData")));
+		}
+	}
 }

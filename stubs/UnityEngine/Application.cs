@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Application, Time, Debug, GUI and WWW (the engine can't be had here): values the host sets, logs to the console.
+// Stand-in for UnityEngine's Application, Time, Debug, GUI, Event and WWW (the engine can't be had here): values the host sets, logs to the console.
 using System.Globalization;
 
 namespace UnityEngine {
@@ -44,6 +44,14 @@ namespace UnityEngine {
 		public static Color color = Color.white;
 		public static int depth;
 		public static void DrawTexture(Rect position, Texture image) {}
+	}
+
+	public enum EventType { Layout, Repaint }
+
+	// The GUI event that OnGUI is handling.
+	public class Event {
+		public static Event current;
+		public EventType type;
 	}
 
 	public sealed class WWW {

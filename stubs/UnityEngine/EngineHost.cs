@@ -29,7 +29,11 @@ namespace UnityEngine {
 			foreach (MonoBehaviour mb in Running())
 				foreach (Coroutine c in mb.coroutines.ToArray()) if (mb.owner.activeFlag && !mb.destroyed) c.Step();
 			Each("LateUpdate");
-			Each("OnGUI");
+			// OnGUI runs for the layout event, then for the repaint event.
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current = new Event { type = type };
+				Each("OnGUI");
+			}
 			FlushDestroys();
 			if (Application.pendingLevel != null) {
 				string name = Application.pendingLevel;
