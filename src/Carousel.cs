@@ -29,7 +29,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 	{
 		{
 			int _from = 1;
-			int _to = UnityScript.Lang.Extensions.get_length(pagers);
+			int _to = pagers.Length;
 		
 			int i;
 			for (i = _from; i < _to; i++)
@@ -70,7 +70,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 			}
 
 			float fDist;
-			if (currentPosition < UnityScript.Lang.Extensions.get_length(centerPositions) - 1)
+			if (currentPosition < centerPositions.Length - 1)
 			{
 				fDist = UnityEngine.Vector3.Distance(centerPositions[currentPosition + 1].position, transform.position);
 			}
@@ -153,7 +153,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					if (currentPosition < UnityScript.Lang.Extensions.get_length(centerPositions) - 1) toPageNumber = currentPosition + 1;
+					if (currentPosition < centerPositions.Length - 1) toPageNumber = currentPosition + 1;
 				}
 			}
 		}
@@ -162,7 +162,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 	public virtual void toPage(UnityEngine.GameObject sender)
 	{
 		// The sender's name must be a page index, such as "2".
-		int num = UnityScript.Lang.UnityBuiltins.parseInt(sender.name);
+		int num = int.Parse(sender.name);
 		toPageNumber = num;
 		SpringPosition springPosition = (SpringPosition) this.gameObject.GetComponent(typeof(SpringPosition));
 		// The SpringPosition is turned off so it does not fight the lerp toward the target page.

@@ -378,7 +378,7 @@ public class DesignSceneController : AbstractSceneController {
 	
 	public virtual void onClickItem(GameObject sender) {
 		// The item's name is its global slot index, set in makePanels.
-		int index = UnityScript.Lang.UnityBuiltins.parseInt(sender.name);
+		int index = int.Parse(sender.name);
 	
 		Transform item = indexItems[index].transform.Find("RobotView/Robot");
 

@@ -4,7 +4,7 @@ public class Facebook : UnityEngine.MonoBehaviour
 	public static void linkShare(string url, string text)
 	{
 		// Both url and text are URL-escaped before being added to the share query.
-		string facebookUri = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("http://www.facebook.com/sharer.php", "?u="), UnityEngine.WWW.EscapeURL(url)), "&t="), UnityEngine.WWW.EscapeURL(text));
+		string facebookUri = "http://www.facebook.com/sharer.php" + "?u=" + UnityEngine.WWW.EscapeURL(url) + "&t=" + UnityEngine.WWW.EscapeURL(text);
 		UnityEngine.Application.OpenURL(facebookUri);
 		UnityEngine.Debug.Log("Post to Facebook");
 	}

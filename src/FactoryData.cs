@@ -53,7 +53,7 @@ public class FactoryData : ReservableData
 		int i;
 		{
 			int _from = 0;
-			int _to = UnityScript.Lang.Extensions.get_length(robots);
+			int _to = robots.Length;
 			for (i = _from; i < _to; i++)
 			{
 				count += robots[i];

@@ -21,20 +21,13 @@ public class Format
 	public static string replace(string f, System.Collections.Hashtable str)
 	{
 		string ret = f;
-		string key;
 		string @ref;
-		System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(str.Keys);
-		while (enumerator.MoveNext())
+		foreach (string key in str.Keys)
 		{
-			object current = enumerator.Current;
-			if (!(current is string)) current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(string));
-			key = (string) current;
 			// Keys are regex patterns with only "$" escaped; values come from the table, cast to
 			// string.
 			@ref = System.Text.RegularExpressions.Regex.Replace(key, "\\$", "\\$");
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, key);
 			ret = System.Text.RegularExpressions.Regex.Replace(ret, @ref, str[key] as string);
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, key);
 		}
 
 		return ret;

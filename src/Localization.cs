@@ -63,7 +63,7 @@ public partial class Localization : UnityEngine.MonoBehaviour
 		localStringHash = new System.Collections.Hashtable();
 		{
 			int _from = 0;
-			int _to = UnityScript.Lang.Extensions.get_length(localStringSets);
+			int _to = localStringSets.Length;
 		
 			int i;
 			for (i = _from; i < _to; i++)
@@ -78,13 +78,10 @@ public partial class Localization : UnityEngine.MonoBehaviour
 	
 	public static object getString(string key)
 	{
-		System.Collections.Hashtable langHash = (System.Collections.Hashtable) null;
 		// Throws if instance is null, so Awake must run before any lookups.
-		object entry = instance.localStringHash[((System.Enum)language).ToString()];
-		if (!(entry is System.Collections.Hashtable)) entry = Boo.Lang.Runtime.RuntimeServices.Coerce(entry, typeof(System.Collections.Hashtable));
-		langHash = (System.Collections.Hashtable) entry;
-		// Missing or falsy entries come back as empty strings.
-		return !Boo.Lang.Runtime.RuntimeServices.ToBool(langHash[key]) ? string.Empty : langHash[key];
+		System.Collections.Hashtable langHash = (System.Collections.Hashtable) instance.localStringHash[((System.Enum)language).ToString()];
+		// Missing or empty entries come back as empty strings.
+		return string.IsNullOrEmpty(langHash[key] as string) ? string.Empty : langHash[key];
 	}
 	
 	public static UnityEngine.SystemLanguage getLanguage()
@@ -114,6 +111,6 @@ public partial class Localization : UnityEngine.MonoBehaviour
 	{
 		// Loads from Resources/LocalizedMaterials/<language>/<name>; the result is null if not
 		// found.
-		return (UnityEngine.Material) UnityEngine.Resources.Load(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("LocalizedMaterials/", ((System.Enum)language).ToString()), "/"), materialName), typeof(UnityEngine.Material));
+		return (UnityEngine.Material) UnityEngine.Resources.Load("LocalizedMaterials/" + ((System.Enum)language).ToString() + "/" + materialName, typeof(UnityEngine.Material));
 	}
 }

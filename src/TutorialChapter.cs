@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class TutorialChapter : UnityEngine.MonoBehaviour
@@ -30,9 +29,7 @@ public class TutorialChapter : UnityEngine.MonoBehaviour
 		for (int i = 0; i < this.sentenceLength; i++) {
 			// Keys run "tutorial_<scene>_<chapter>_<i>", e.g. scene "a", chapter 2, i 0 gives
 			// "tutorial_a_2_0".
-			object sentence = Localization.getString("tutorial_" + this.sceneNameLabel + "_" + this.chapterNo + "_" + i);
-			if (!(sentence is string)) sentence = RuntimeServices.Coerce(sentence, typeof(string));
-			this.sentences[i] = ((string) sentence);
+			this.sentences[i] = (string) Localization.getString("tutorial_" + this.sceneNameLabel + "_" + this.chapterNo + "_" + i);
 		}
 	}
 
@@ -65,14 +62,14 @@ public class TutorialChapter : UnityEngine.MonoBehaviour
 	/// Last index is sentenceLength, or sentenceLength - 1 without the extra tap; 3 sentences gives
 	/// 3 or 2.
 	/// </summary>
-	public virtual bool isLastSentence(object index)
+	public virtual bool isLastSentence(int index)
 	{
 		if (this.waitTapForRiseTutorial) {
-			if (RuntimeServices.EqualityOperator(this.sentenceLength, index)) {
+			if (this.sentenceLength == index) {
 				return true;
 			}
 		} else {
-			if (RuntimeServices.EqualityOperator(this.sentenceLength - 1, index)) {
+			if (this.sentenceLength - 1 == index) {
 				return true;
 			}
 		}

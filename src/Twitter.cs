@@ -3,9 +3,9 @@ public class Twitter : UnityEngine.MonoBehaviour
 {
 	public static void linkShare(string url, string text, string via, string lang)
 	{
-		string twitterUrl = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("http://twitter.com/share", "?url="), UnityEngine.WWW.EscapeURL(url)), "&text="), UnityEngine.WWW.EscapeURL(text)), "&lang="), lang);
+		string twitterUrl = "http://twitter.com/share" + "?url=" + UnityEngine.WWW.EscapeURL(url) + "&text=" + UnityEngine.WWW.EscapeURL(text) + "&lang=" + lang;
 		// via is added only when it is non-empty; lang is added without escaping.
-		if (!string.IsNullOrEmpty(via)) twitterUrl = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(twitterUrl, "&via="), UnityEngine.WWW.EscapeURL(via));
+		if (!string.IsNullOrEmpty(via)) twitterUrl = twitterUrl + "&via=" + UnityEngine.WWW.EscapeURL(via);
 		UnityEngine.Application.OpenURL(twitterUrl);
 		UnityEngine.Debug.Log("Post to Twitter");
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript runtime (not available here): its growable Array and the helpers that compiled scripts call.
+// Stand-in for the UnityScript runtime (not available here): its growable Array.
 using System;
 using System.Collections;
 
@@ -22,33 +22,5 @@ namespace UnityScript.Lang
 				result.SetValue(Boo.Lang.Runtime.RuntimeServices.Coerce(this[i], elementType), i);
 			return result;
 		}
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a)
-		{
-			return a.Length;
-		}
-	}
-
-	public static class UnityBuiltins
-	{
-		public static int parseInt(string s)
-		{
-			return int.Parse(s.Trim(), System.Globalization.CultureInfo.InvariantCulture);
-		}
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object obj)
-		{
-			return ((IEnumerable)obj).GetEnumerator();
-		}
-
-		// Writes a changed loop variable back into the collection being walked. The scripts only
-		// walk hashtable keys, which can't be written, so there is nothing to do.
-		public static void Update(IEnumerator e, object newValue) {}
 	}
 }
