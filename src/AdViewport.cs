@@ -19,21 +19,19 @@ public class AdViewport : UnityEngine.MonoBehaviour
 			camera.rect = rect;
 			// Pins the ad camera to the top edge of the screen; Android keeps its full viewport.
 			float y = 1 - camera.rect.height;
-			UnityEngine.Rect rect2 = camera.rect;
-			rect2.y = y;
-			camera.rect = rect2;
+			rect.y = y;
+			camera.rect = rect;
 			UnityEngine.Debug.Log("iPhone AdView Size");
 		}
 		else
 		{
-			float height2 = 1f * AdSize.IPHONE_HEIGHT * UnityEngine.Screen.width / AdSize.IPHONE_WIDTH / UnityEngine.Screen.height;
-			UnityEngine.Rect rect3 = camera.rect;
-			rect3.height = height2;
-			camera.rect = rect3;
-			float y2 = 1 - camera.rect.height;
-			UnityEngine.Rect rect4 = camera.rect;
-			rect4.y = y2;
-			camera.rect = rect4;
+			float height = 1f * AdSize.IPHONE_HEIGHT * UnityEngine.Screen.width / AdSize.IPHONE_WIDTH / UnityEngine.Screen.height;
+			UnityEngine.Rect rect = camera.rect;
+			rect.height = height;
+			camera.rect = rect;
+			float y = 1 - camera.rect.height;
+			rect.y = y;
+			camera.rect = rect;
 		}
 	}
 	

@@ -217,12 +217,11 @@ public class ApplicationController:MonoBehaviour {
 	private object deserializeObject(string pXmlizedString,Type type) {
 		XmlSerializer serializer = new XmlSerializer(type);
 		MemoryStream memoryStream = new MemoryStream(StringToUTF8ByteArray(pXmlizedString));
-		Stream stream = memoryStream;
 		XmlReaderSettings settings = new XmlReaderSettings();
 		// A null resolver stops the reader from fetching external entities or DTDs referenced by
 		// the save file.
 		settings.XmlResolver = null;
-		XmlReader reader = XmlReader.Create(stream, settings);
+		XmlReader reader = XmlReader.Create(memoryStream, settings);
 		return serializer.Deserialize(reader);
 	}
 

@@ -27,17 +27,11 @@ public class Carousel : UnityEngine.MonoBehaviour
 	
 	public virtual void Start()
 	{
+		for (int i = 1; i < pagers.Length; i++)
 		{
-			int _from = 1;
-			int _to = pagers.Length;
-		
-			int i;
-			for (i = _from; i < _to; i++)
-			{
-				// Pager 0 is left out, so the first page's dot keeps its initial color.
-				UISlicedSprite btn = (UISlicedSprite) pagers[i].GetComponentInChildren(typeof(UISlicedSprite));
-				((UIWidget)btn).color = UnityEngine.Color.black;
-			}
+			// Pager 0 is left out, so the first page's dot keeps its initial color.
+			UISlicedSprite btn = (UISlicedSprite) pagers[i].GetComponentInChildren(typeof(UISlicedSprite));
+			((UIWidget)btn).color = UnityEngine.Color.black;
 		}
 
 		toPageNumber = -1;
@@ -105,23 +99,17 @@ public class Carousel : UnityEngine.MonoBehaviour
 				if (toPageNumber == currentPosition) toPageNumber = -1;
 			}
 
+			for (int i = 0; i < ((System.Array)centerPositions).Length; i++)
 			{
-				int _from2 = 0;
-				int _to2 = ((System.Array)centerPositions).Length;
-			
-				int i2;
-				for (i2 = _from2; i2 < _to2; i2++)
+				// Only the current page and its two neighbours stay active, which limits how
+				// many pages are live.
+				if (i == currentPosition || i == currentPosition + 1 || i == currentPosition - 1)
 				{
-					// Only the current page and its two neighbours stay active, which limits how
-					// many pages are live.
-					if (i2 == currentPosition || i2 == currentPosition + 1 || i2 == currentPosition - 1)
-					{
-						if (!centerPositions[i2].gameObject.active) centerPositions[i2].gameObject.SetActiveRecursively(true);
-					}
-					else
-					{
-						if (centerPositions[i2].gameObject.active) centerPositions[i2].gameObject.SetActiveRecursively(false);
-					}
+					if (!centerPositions[i].gameObject.active) centerPositions[i].gameObject.SetActiveRecursively(true);
+				}
+				else
+				{
+					if (centerPositions[i].gameObject.active) centerPositions[i].gameObject.SetActiveRecursively(false);
 				}
 			}
 
@@ -162,8 +150,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 	public virtual void toPage(UnityEngine.GameObject sender)
 	{
 		// The sender's name must be a page index, such as "2".
-		int num = int.Parse(sender.name);
-		toPageNumber = num;
+		toPageNumber = int.Parse(sender.name);
 		SpringPosition springPosition = (SpringPosition) this.gameObject.GetComponent(typeof(SpringPosition));
 		// The SpringPosition is turned off so it does not fight the lerp toward the target page.
 		if (springPosition) springPosition.enabled = false;

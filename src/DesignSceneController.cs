@@ -151,7 +151,7 @@ public class DesignSceneController : AbstractSceneController {
 			int _2px = 15 + (-30 * page / 2);
 			// Centres the pager row: with 30px per pager, 7 pages gives 15 + (-30*7/2) = 15 - 105
 			// = -90. Integer division truncates an odd product toward zero.
-			pagersPanel.transform.localPosition = pagersPanel.transform.localPosition = new Vector3(_2px, pagersPanel.transform.localPosition.y, pagersPanel.transform.localPosition.z);
+			pagersPanel.transform.localPosition = new Vector3(_2px, pagersPanel.transform.localPosition.y, pagersPanel.transform.localPosition.z);
 		}
 		
 		carousel.setPanel(panels, pagers);
@@ -304,7 +304,7 @@ public class DesignSceneController : AbstractSceneController {
 		detailRobot = updateRobotView(detailRobotView, robot, false);
 		
 		// ロボットの高さ調整
-		detailRobot.localPosition = detailRobot.localPosition = new Vector3(detailRobot.localPosition.x, -0.7f, detailRobot.localPosition.z);
+		detailRobot.localPosition = new Vector3(detailRobot.localPosition.x, -0.7f, detailRobot.localPosition.z);
 		
 		// ロボ情報を持ってくる
 		RobotData data = (RobotData) robot.gameObject.GetComponent(typeof(RobotData));
@@ -417,12 +417,12 @@ public class DesignSceneController : AbstractSceneController {
 		// or minus 50.
 		rotateVector += new Vector3 (0, delta.x * windowRatio*0.075f, 0);
 		float yPos = look.localPosition.y + delta.y * windowRatio;
-		look.localPosition = look.localPosition = new Vector3(look.localPosition.x, yPos, look.localPosition.z);
+		look.localPosition = new Vector3(look.localPosition.x, yPos, look.localPosition.z);
 		
 		if (look.localPosition.y >= 50) {
-			look.localPosition = look.localPosition = new Vector3(look.localPosition.x, 50, look.localPosition.z);
+			look.localPosition = new Vector3(look.localPosition.x, 50, look.localPosition.z);
 		}else if (look.localPosition.y <= -50) {
-			look.localPosition = look.localPosition = new Vector3(look.localPosition.x, -50, look.localPosition.z);
+			look.localPosition = new Vector3(look.localPosition.x, -50, look.localPosition.z);
 		}
 	}
 	public virtual void postToTwitter() {

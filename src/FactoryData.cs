@@ -11,15 +11,9 @@ public class FactoryData : ReservableData
 		if (((System.Array)robots).Length < ApplicationController.ROBOT_VARIETY)
 		{
 			int[] copy = new int[ApplicationController.ROBOT_VARIETY];
-			int i;
+			for (int i = 0; i < ((System.Array)robots).Length; i++)
 			{
-				int _from = 0;
-				int _to = ((System.Array)robots).Length;
-			
-				for (i = _from; i < _to; i++)
-				{
-					copy[i] = robots[i];
-				}
+				copy[i] = robots[i];
 			}
 
 			robots = copy;
@@ -50,14 +44,9 @@ public class FactoryData : ReservableData
 	public virtual int robotCount()
 	{
 		int count = 0;
-		int i;
+		for (int i = 0; i < robots.Length; i++)
 		{
-			int _from = 0;
-			int _to = robots.Length;
-			for (i = _from; i < _to; i++)
-			{
-				count += robots[i];
-			}
+			count += robots[i];
 		}
 		return count;
 	}

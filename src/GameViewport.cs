@@ -21,10 +21,10 @@ public class GameViewport : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			float height2 = (UnityEngine.Screen.height - 1f * AdSize.IPHONE_HEIGHT * UnityEngine.Screen.width / AdSize.IPHONE_WIDTH) / UnityEngine.Screen.height;
-			UnityEngine.Rect rect2 = camera.rect;
-			rect2.height = height2;
-			camera.rect = rect2;
+			float height = (UnityEngine.Screen.height - 1f * AdSize.IPHONE_HEIGHT * UnityEngine.Screen.width / AdSize.IPHONE_WIDTH) / UnityEngine.Screen.height;
+			UnityEngine.Rect rect = camera.rect;
+			rect.height = height;
+			camera.rect = rect;
 		}
 	}
 	

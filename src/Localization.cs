@@ -40,7 +40,6 @@ public partial class Localization : UnityEngine.MonoBehaviour
 	
 	public virtual void init()
 	{
-		Localization self = this;
 		if (instance == null)
 		{
 			instance = this;
@@ -61,17 +60,11 @@ public partial class Localization : UnityEngine.MonoBehaviour
 		}
 
 		localStringHash = new System.Collections.Hashtable();
+		for (int i = 0; i < localStringSets.Length; i++)
 		{
-			int _from = 0;
-			int _to = localStringSets.Length;
-		
-			int i;
-			for (i = _from; i < _to; i++)
-			{
-				// Tables are keyed by language name, and parseText turns each text asset into a
-				// table.
-				localStringHash[((System.Enum)localStringSets[i].language).ToString()] = self.parseText(localStringSets[i].localStrings);
-			}
+			// Tables are keyed by language name, and parseText turns each text asset into a
+			// table.
+			localStringHash[((System.Enum)localStringSets[i].language).ToString()] = parseText(localStringSets[i].localStrings);
 		}
 
 	}
@@ -92,11 +85,9 @@ public partial class Localization : UnityEngine.MonoBehaviour
 	public static void setLanguage(UnityEngine.SystemLanguage lang)
 	{
 		// Falls back to defalutLanguage when no string set matches the requested language.
-		int i = 0;
-		LocalStringSet[] _local = instance.localStringSets;
-		for (int _local_length = _local.Length; i < _local_length; i++)
+		foreach (LocalStringSet localStringSet in instance.localStringSets)
 		{
-			if (_local[i].language == lang)
+			if (localStringSet.language == lang)
 			{
 				language = lang;
 				return;

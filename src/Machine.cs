@@ -261,7 +261,7 @@ public class Machine : MonoBehaviour
 						materials.Push (slot3);
 				}
 				Recipe[] recipes = (Recipe[])recipeBook.findRecipe ((Recipe.Materials[])materials.ToBuiltin (typeof(Recipe.Materials)));
-				bool ret = new System.Boolean ();
+				bool ret = false;
 				foreach (Recipe recipe in recipes) {
 						int robotId = recipe.getRobotData ().robotId;
 						if (!app.user.isHavingDesign (robotId)) {

@@ -53,9 +53,7 @@ public class ReservableData
 		}
 		else
 		{
-			string str;
-		
-			str = serializeObject();
+			string str = serializeObject();
 			// Errors from serializeObject are not caught here and reach the caller; errors from
 			// writing the file are logged inside createXML and save returns false.
 			if(!createXML (str)) return false;

@@ -23,8 +23,7 @@ public class WaraWaraMovementMotor : MovementMotor
 				movementDirection = Vector3.zero; //clear movement
 				direction.Normalize ();
 				if (turningSpeed != 0) {
-						float angle = new System.Single ();
-						angle = AngleAroundAxis (transform.forward, direction, Vector3.up);
+						float angle = AngleAroundAxis (transform.forward, direction, Vector3.up);
 						// Angle is in degrees but clamped with a radian bound, so turningSpeed 100
 						// limits the target to about 1.75.
 						Vector3 targetRotate = Vector3.up * Mathf.Clamp (angle, -turningSpeed * Mathf.Deg2Rad, turningSpeed * Mathf.Deg2Rad);
