@@ -14,9 +14,9 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 		else
 		{
 			UISlicedSprite component = (UISlicedSprite) button.GetComponentInChildren(typeof(UISlicedSprite));
-			if ((bool)component)
+			if (component)
 			{
-				((UIWidget)component).color = color;
+				component.color = color;
 			}
 		}
 
@@ -33,9 +33,9 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 		else
 		{
 			UISlicedSprite component = (UISlicedSprite) button.GetComponentInChildren(typeof(UISlicedSprite));
-			if ((bool)component)
+			if (component)
 			{
-				((UIWidget)component).color = color;
+				component.color = color;
 			}
 		}
 
@@ -45,16 +45,16 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 	public static void chengeSprite(UnityEngine.GameObject button, string spriteName)
 	{
 		UISlicedSprite component = (UISlicedSprite) button.GetComponentInChildren(typeof(UISlicedSprite));
-		if ((bool)component)
+		if (component)
 		{
-			((UISprite)component).spriteName = spriteName;
+			component.spriteName = spriteName;
 		}
 	}
 	
 	public static void setLabel(UnityEngine.GameObject button, string label)
 	{
 		UILabel component = (UILabel) button.GetComponentInChildren(typeof(UILabel));
-		if ((bool)component)
+		if (component)
 		{
 			component.text = label;
 		}
@@ -63,19 +63,19 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 	public static void setLabelWithColor(UnityEngine.GameObject button, string label, UnityEngine.Color color)
 	{
 		UILabel component = (UILabel) button.GetComponentInChildren(typeof(UILabel));
-		if ((bool)component)
+		if (component)
 		{
 			component.text = label;
-			((UIWidget)component).color = color;
+			component.color = color;
 		}
 	}
 	
 	public static void setLabelColor(UnityEngine.GameObject button, UnityEngine.Color color)
 	{
 		UILabel component = (UILabel) button.GetComponentInChildren(typeof(UILabel));
-		if ((bool)component)
+		if (component)
 		{
-			((UIWidget)component).color = color;
+			component.color = color;
 		}
 	}
 	
@@ -91,10 +91,10 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 		icon.transform.localScale = scale;
 		icon.transform.localRotation = rotation;
 		UISlicedSprite background = (UISlicedSprite) button.GetComponentInChildren(typeof(UISlicedSprite));
-		if ((bool)background)
+		if (background)
 		{
 			UISprite sprite = (UISprite) icon.GetComponent(typeof(UISprite));
-			((UIWidget)sprite).depth = ((UIWidget)background).depth + 1;
+			sprite.depth = background.depth + 1;
 		}
 		return icon;
 	}
@@ -110,9 +110,9 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 		setLabelColor(button, DisableColor);
 		// Looks up the icon by name, so repeated calls never add a second lock icon.
 		UnityEngine.Transform lockIcon = button.transform.FindChild("LockIcon");
-		if (!(bool)lockIcon)
+		if (!lockIcon)
 		{
-			lockIcon = (UnityEngine.Transform) UnityEngine.Object.Instantiate((UnityEngine.Transform) UnityEngine.Resources.Load("GUI/LockIcon", typeof(UnityEngine.Transform)));
+			lockIcon = (UnityEngine.Transform) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("GUI/LockIcon", typeof(UnityEngine.Transform)));
 			addIcon(button, lockIcon);
 			// Renaming drops the "(Clone)" suffix so later FindChild calls find this icon.
 			lockIcon.name = "LockIcon";
@@ -127,7 +127,7 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 		// Uses disable with white, so the button stays unclickable; the caller must call enable.
 		disable(button, UnityEngine.Color.white, false);
 		setLabelColor(button, UnityEngine.Color.white);
-		if ((bool)lockIcon)
+		if (lockIcon)
 		{
 			UnityEngine.Object.Destroy(lockIcon.gameObject);
 		}
@@ -137,9 +137,9 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 	{
 		// Same name-based single-instance pattern as the lock icon.
 		UnityEngine.Transform ng = button.transform.FindChild("NGIcon");
-		if (!(bool)ng)
+		if (!ng)
 		{
-			ng = (UnityEngine.Transform) UnityEngine.Object.Instantiate((UnityEngine.Transform) UnityEngine.Resources.Load("GUI/NGIcon", typeof(UnityEngine.Transform)));
+			ng = (UnityEngine.Transform) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("GUI/NGIcon", typeof(UnityEngine.Transform)));
 			addIcon(button, ng, position);
 			ng.name = "NGIcon";
 		}
@@ -150,7 +150,7 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 	public static void removeNG(UnityEngine.GameObject button)
 	{
 		UnityEngine.Transform ng = button.transform.FindChild("NGIcon");
-		if ((bool)ng)
+		if (ng)
 		{
 			UnityEngine.Object.Destroy(ng.gameObject);
 		}
@@ -159,9 +159,9 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 	public static UnityEngine.Transform newIcon(UnityEngine.GameObject button, UnityEngine.Vector2 position)
 	{
 		UnityEngine.Transform n = button.transform.FindChild("NewIcon");
-		if (!(bool)n)
+		if (!n)
 		{
-			n = (UnityEngine.Transform) UnityEngine.Object.Instantiate((UnityEngine.Transform) UnityEngine.Resources.Load("GUI/NewIcon", typeof(UnityEngine.Transform)));
+			n = (UnityEngine.Transform) UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("GUI/NewIcon", typeof(UnityEngine.Transform)));
 			addIcon(button, n, position);
 			n.name = "NewIcon";
 		}
@@ -172,7 +172,7 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 	public static void removeNew(UnityEngine.GameObject button)
 	{
 		UnityEngine.Transform n = button.transform.FindChild("NewIcon");
-		if ((bool)n)
+		if (n)
 		{
 			UnityEngine.Object.Destroy(n.gameObject);
 		}

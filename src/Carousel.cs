@@ -31,7 +31,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 		{
 			// Pager 0 is left out, so the first page's dot keeps its initial color.
 			UISlicedSprite btn = (UISlicedSprite) pagers[i].GetComponentInChildren(typeof(UISlicedSprite));
-			((UIWidget)btn).color = UnityEngine.Color.black;
+			btn.color = UnityEngine.Color.black;
 		}
 
 		toPageNumber = -1;
@@ -48,7 +48,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		// Nothing runs until both arrays are set, for example by setPanel.
-		if (((System.Array)pagers).Length == 0 || ((System.Array)centerPositions).Length == 0) return;
+		if (pagers.Length == 0 || centerPositions.Length == 0) return;
 		if (!isDrug)
 		{
 			float nDist = UnityEngine.Vector3.Distance(centerPositions[currentPosition].position, transform.position);
@@ -99,7 +99,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 				if (toPageNumber == currentPosition) toPageNumber = -1;
 			}
 
-			for (int i = 0; i < ((System.Array)centerPositions).Length; i++)
+			for (int i = 0; i < centerPositions.Length; i++)
 			{
 				// Only the current page and its two neighbours stay active, which limits how
 				// many pages are live.

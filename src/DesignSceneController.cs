@@ -239,7 +239,7 @@ public class DesignSceneController : AbstractSceneController {
 	/// without a null check.
 	/// </summary>
 	public virtual void inactivateRobot(Transform robot) {
-		if (!!robot.collider)
+		if (robot.collider)
 			Destroy(robot.collider);
 		
 		MovementMotor wwMoter = (WaraWaraMovementMotor)robot.GetComponent(typeof(WaraWaraMovementMotor));
@@ -247,7 +247,7 @@ public class DesignSceneController : AbstractSceneController {
 			Destroy(wwMoter);
 		}
 
-		if (!!robot.rigidbody)
+		if (robot.rigidbody)
 			Destroy(robot.rigidbody);
 		
 		Transform shadow = robot.Find("Shadow");
@@ -271,7 +271,7 @@ public class DesignSceneController : AbstractSceneController {
 		}
 
 		Transform ai = robot.Find("AI");
-		if (!!ai.collider)
+		if (ai.collider)
 			Destroy(ai.collider);
 	}
 	/// <summary>

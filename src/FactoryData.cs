@@ -8,10 +8,10 @@ public class FactoryData : ReservableData
 	public override void update()
 	{
 		// Widens saved data that predates new robot types and keeps the existing counts.
-		if (((System.Array)robots).Length < ApplicationController.ROBOT_VARIETY)
+		if (robots.Length < ApplicationController.ROBOT_VARIETY)
 		{
 			int[] copy = new int[ApplicationController.ROBOT_VARIETY];
-			for (int i = 0; i < ((System.Array)robots).Length; i++)
+			for (int i = 0; i < robots.Length; i++)
 			{
 				copy[i] = robots[i];
 			}

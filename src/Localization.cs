@@ -64,7 +64,7 @@ public partial class Localization : UnityEngine.MonoBehaviour
 		{
 			// Tables are keyed by language name, and parseText turns each text asset into a
 			// table.
-			localStringHash[((System.Enum)localStringSets[i].language).ToString()] = parseText(localStringSets[i].localStrings);
+			localStringHash[localStringSets[i].language.ToString()] = parseText(localStringSets[i].localStrings);
 		}
 
 	}
@@ -72,7 +72,7 @@ public partial class Localization : UnityEngine.MonoBehaviour
 	public static object getString(string key)
 	{
 		// Throws if instance is null, so Awake must run before any lookups.
-		System.Collections.Hashtable langHash = (System.Collections.Hashtable) instance.localStringHash[((System.Enum)language).ToString()];
+		System.Collections.Hashtable langHash = (System.Collections.Hashtable) instance.localStringHash[language.ToString()];
 		// Missing or empty entries come back as empty strings.
 		return string.IsNullOrEmpty(langHash[key] as string) ? string.Empty : langHash[key];
 	}
@@ -102,6 +102,6 @@ public partial class Localization : UnityEngine.MonoBehaviour
 	{
 		// Loads from Resources/LocalizedMaterials/<language>/<name>; the result is null if not
 		// found.
-		return (UnityEngine.Material) UnityEngine.Resources.Load("LocalizedMaterials/" + ((System.Enum)language).ToString() + "/" + materialName, typeof(UnityEngine.Material));
+		return (UnityEngine.Material) UnityEngine.Resources.Load("LocalizedMaterials/" + language.ToString() + "/" + materialName, typeof(UnityEngine.Material));
 	}
 }

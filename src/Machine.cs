@@ -167,7 +167,7 @@ public class Machine : MonoBehaviour
 				recipeBook.initRecipeSet ((Recipe.Materials[])machine.getMaterials ());
 				
 				
-				int suspension = (int)Mathf.FloorToInt ((float)(System.DateTime.Now - machine.lastLogin).TotalSeconds);
+				int suspension = Mathf.FloorToInt ((float)(System.DateTime.Now - machine.lastLogin).TotalSeconds);
 		
 				// A negative span, as when the clock moved backwards, credits nothing.
 				if (suspension < 0) {
@@ -230,7 +230,7 @@ public class Machine : MonoBehaviour
 				Quaternion rotation = Random.rotation;
 
 				// Only the yaw is kept, so robots stand upright.
-				rotation.eulerAngles = new Vector3 (0, ((float)(rotation.eulerAngles.y)), ((float)(0)));
+				rotation.eulerAngles = new Vector3 (0, rotation.eulerAngles.y, 0);
 				return rotation;
 		}
 		public virtual void OnApplicationPause (bool paused)

@@ -479,15 +479,15 @@ public partial class MainSceneController : AbstractSceneController
     }
 
     // コストの合計値を返す
-    public virtual int calcTotalCost(object fuel, object slot1, object slot2, object slot3)
+    public virtual int calcTotalCost(int fuel, int slot1, int slot2, int slot3)
     {
         int cost = 0;
         // -1 marks an empty fuel or slot and adds nothing. Fuel costing 10 and slot1 costing 5,
         // with the other slots empty, gives 15.
-        if((int)fuel != -1) cost += app.fuels[(int)fuel].cost;
-        if((int)slot1 != -1) cost += app.materials[(int)slot1].cost;
-        if((int)slot2 != -1) cost += app.materials[(int)slot2].cost;
-        if((int)slot3 != -1) cost += app.materials[(int)slot3].cost;
+        if(fuel != -1) cost += app.fuels[fuel].cost;
+        if(slot1 != -1) cost += app.materials[slot1].cost;
+        if(slot2 != -1) cost += app.materials[slot2].cost;
+        if(slot3 != -1) cost += app.materials[slot3].cost;
         return cost;
     }
 
@@ -590,7 +590,7 @@ public partial class MainSceneController : AbstractSceneController
         string text = null;
         string icon = null;
         if(index != -1){
-            icon = (string)app.fuels[index].iconName;
+            icon = app.fuels[index].iconName;
             text = (string)app.fuels[index].getDisplayName();
         }else{
             icon = "button";
@@ -607,7 +607,7 @@ public partial class MainSceneController : AbstractSceneController
         string text = null;
         string icon = null;
         if(index != -1){
-            icon = (string)app.materials[index].iconName;
+            icon = app.materials[index].iconName;
             text = (string)app.materials[index].getDisplayName();
         }else{
             icon = "button";

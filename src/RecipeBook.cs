@@ -57,7 +57,7 @@ public class RecipeBook:MonoBehaviour
 	
 		Recipe[] matchedRecipe = (Recipe[])findRecipe(materials);
 		foreach(Recipe recipe in matchedRecipe){
-			RobotData robotData = (recipe.getRobotData() as RobotData);
+			RobotData robotData = recipe.getRobotData();
 			MachineData machine = ApplicationController.getInstance().machine;
 			
 			// Recipes above the active machine grade are left out of both the set and

@@ -46,14 +46,14 @@ public class TutorialChapter : UnityEngine.MonoBehaviour
 	public virtual void showIndicator()
 	{
 		// Unity's bool conversion skips a missing or destroyed indicator.
-		if (((bool) indicator)) {
+		if (indicator) {
 			indicator.SetActiveRecursively(true);
 		}
 	}
 
 	public virtual void hideIndicator()
 	{
-		if (((bool) indicator)) {
+		if (indicator) {
 			indicator.SetActiveRecursively(false);
 		}
 	}
