@@ -89,36 +89,36 @@ public class ApplicationController:MonoBehaviour {
 	/// parsing is recovered from its .tmp copy, cache path first, then data path.
 	/// </summary>
 	public bool loadData (object dataPath, object cachePath) {
-		string fullFilePath = null;
+		string xmlText = null;
 		int grade;
 		try{
-			fullFilePath = loadXML(dataPath+"/"+"UserData");
-			if(!string.IsNullOrEmpty(fullFilePath)){
-				user = deserializeObject(fullFilePath, typeof(UserData))  as UserData;
+			xmlText = loadXML(dataPath+"/"+"UserData");
+			if(!string.IsNullOrEmpty(xmlText)){
+				user = deserializeObject(xmlText, typeof(UserData))  as UserData;
 			}else{
 				return false;
 			}
 		}catch (Exception e){
 			Debug.Log("Recovery UserData");
-			fullFilePath = loadXML(cachePath+"/"+"UserData.tmp");
-			if(string.IsNullOrEmpty(fullFilePath))
-				fullFilePath = loadXML(dataPath+"/"+"UserData.tmp");
-			user = deserializeBackup(fullFilePath, typeof(UserData))  as UserData;
+			xmlText = loadXML(cachePath+"/"+"UserData.tmp");
+			if(string.IsNullOrEmpty(xmlText))
+				xmlText = loadXML(dataPath+"/"+"UserData.tmp");
+			user = deserializeBackup(xmlText, typeof(UserData))  as UserData;
 			if(user == null) user = new UserData();
 		}
 		try{
-			fullFilePath = loadXML(dataPath+"/"+"MachineData");
-			if(!string.IsNullOrEmpty(fullFilePath)){
-				machine = deserializeObject(fullFilePath, typeof(MachineData))  as MachineData;
+			xmlText = loadXML(dataPath+"/"+"MachineData");
+			if(!string.IsNullOrEmpty(xmlText)){
+				machine = deserializeObject(xmlText, typeof(MachineData))  as MachineData;
 			}else{
 				return false;
 			}
 		}catch (Exception e){
 			Debug.Log("Recovery MachineData");
-			fullFilePath = loadXML(cachePath+"/"+"MachineData.tmp");
-			if(string.IsNullOrEmpty(fullFilePath))
-				fullFilePath = loadXML(dataPath+"/"+"MachineData.tmp");
-			machine = deserializeBackup(fullFilePath, typeof(MachineData))  as MachineData;
+			xmlText = loadXML(cachePath+"/"+"MachineData.tmp");
+			if(string.IsNullOrEmpty(xmlText))
+				xmlText = loadXML(dataPath+"/"+"MachineData.tmp");
+			machine = deserializeBackup(xmlText, typeof(MachineData))  as MachineData;
 			if(machine == null) {
 					// The grade is pulled with a regex from the damaged primary file before the
 					// fresh MachineData replaces it, so machine grade progress survives even when
@@ -129,18 +129,18 @@ public class ApplicationController:MonoBehaviour {
 				}
 		}
 		try{
-			fullFilePath = loadXML(dataPath+"/"+"FactoryData");
-			if(!string.IsNullOrEmpty(fullFilePath)){
-				factory = deserializeObject(fullFilePath, typeof(FactoryData))  as FactoryData;
+			xmlText = loadXML(dataPath+"/"+"FactoryData");
+			if(!string.IsNullOrEmpty(xmlText)){
+				factory = deserializeObject(xmlText, typeof(FactoryData))  as FactoryData;
 			}else{
 				return false;
 			}
 		}catch (Exception e){
 			Debug.Log("Recovery FactoryData");
-			fullFilePath = loadXML(cachePath+"/"+"FactoryData.tmp");
-			if(string.IsNullOrEmpty(fullFilePath))
-				fullFilePath = loadXML(dataPath+"/"+"FactoryData.tmp");		
-			factory = deserializeBackup(fullFilePath, typeof(FactoryData))  as FactoryData;
+			xmlText = loadXML(cachePath+"/"+"FactoryData.tmp");
+			if(string.IsNullOrEmpty(xmlText))
+				xmlText = loadXML(dataPath+"/"+"FactoryData.tmp");		
+			factory = deserializeBackup(xmlText, typeof(FactoryData))  as FactoryData;
 			if(factory == null) factory = new FactoryData();
 		}
 		Debug.Log("Load Data");
@@ -149,11 +149,11 @@ public class ApplicationController:MonoBehaviour {
 	
 	public int salvageMachineGrade () {
 		var grade = 0;		
-		string fullFilePath = loadXML(getPersistentDataPath()+"/"+"MachineData");
+		string xmlText = loadXML(getPersistentDataPath()+"/"+"MachineData");
 		var FILTER = new Regex("<grade>([0-9]+)</grade>");
 		// Assumes the primary file still exists; loadXML returns an empty string when it is
 		// absent, which simply fails to match and leaves grade at 0.
-		Match match  = FILTER.Match(fullFilePath);
+		Match match  = FILTER.Match(xmlText);
 		if(match.Success){
 			grade = int.Parse(match.Groups[1].Value);
 		}

@@ -15,7 +15,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 	
 	public int swipeVelocity = 500;
 	
-	private bool isDrug;
+	private bool isDragging;
 	
 	private int toPageNumber;
 	
@@ -49,7 +49,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 	{
 		// Nothing runs until both arrays are set, for example by setPanel.
 		if (pagers.Length == 0 || centerPositions.Length == 0) return;
-		if (!isDrug)
+		if (!isDragging)
 		{
 			float nDist = UnityEngine.Vector3.Distance(centerPositions[currentPosition].position, transform.position);
 			float bDist;
@@ -122,8 +122,8 @@ public class Carousel : UnityEngine.MonoBehaviour
 	
 	public virtual void OnPress(bool isPress)
 	{
-		isDrug = isPress;
-		if (isDrug)
+		isDragging = isPress;
+		if (isDragging)
 		{
 			deltaTime = 0;
 			prevPos = transform.localPosition;

@@ -125,10 +125,10 @@ public class DesignSceneController : AbstractSceneController {
     	indexItems = new GameObject[page*6];
 
 		for(int p = 0; p < page; p++) {
-			GameObject native = NGUIHelper.addToParentFromResources(itemsPanel, "GUI/" + "DesignPanel");
-			native.name = p + "";
+			GameObject panelObject = NGUIHelper.addToParentFromResources(itemsPanel, "GUI/" + "DesignPanel");
+			panelObject.name = p + "";
 			
-			DesignPanel panel = (DesignPanel) native.GetComponent(typeof(DesignPanel));
+			DesignPanel panel = (DesignPanel) panelObject.GetComponent(typeof(DesignPanel));
 			panel.setCarouselObject(carousel.gameObject);
 			panel.setButtonMessageTarget(gameObject);
 			
@@ -144,14 +144,14 @@ public class DesignSceneController : AbstractSceneController {
 			pager.name = p + "";
 			pager.GetComponent<UIButtonMessage>().target = carousel.gameObject;
 			
-			panels[p] = native.transform;
+			panels[p] = panelObject.transform;
 			pagers[p] = pager;
 			
 			// pagerレイアウト
-			int _2px = 15 + (-30 * page / 2);
+			int pagerX = 15 + (-30 * page / 2);
 			// Centres the pager row: with 30px per pager, 7 pages gives 15 + (-30*7/2) = 15 - 105
 			// = -90. Integer division truncates an odd product toward zero.
-			pagersPanel.transform.localPosition = new Vector3(_2px, pagersPanel.transform.localPosition.y, pagersPanel.transform.localPosition.z);
+			pagersPanel.transform.localPosition = new Vector3(pagerX, pagersPanel.transform.localPosition.y, pagersPanel.transform.localPosition.z);
 		}
 		
 		carousel.setPanel(panels, pagers);
@@ -242,9 +242,9 @@ public class DesignSceneController : AbstractSceneController {
 		if (robot.collider)
 			Destroy(robot.collider);
 		
-		MovementMotor wwMoter = (WaraWaraMovementMotor)robot.GetComponent(typeof(WaraWaraMovementMotor));
-		if (wwMoter) {
-			Destroy(wwMoter);
+		MovementMotor motor = (WaraWaraMovementMotor)robot.GetComponent(typeof(WaraWaraMovementMotor));
+		if (motor) {
+			Destroy(motor);
 		}
 
 		if (robot.rigidbody)
@@ -450,14 +450,14 @@ public class DesignSceneController : AbstractSceneController {
 		if (!detailRobot) return;
 		int robotId = ((RobotData)detailRobot.GetComponent(typeof(RobotData))).robotId;
 		string robotName = ((string)((RobotData)detailRobot.GetComponent(typeof(RobotData))).getRobotPluralName());
-		string achivementText = app.getShippingAchievementString (robotId);
+		string achievementText = app.getShippingAchievementString (robotId);
 		
 		string message = null;
 		
 		if (app.user.shippingQuantityAchievement[robotId]) {
 			string tmp = (string) Localization.getString("shipping_badge_unlock");
 			message = Format.replace(tmp, new Hash { {"$ROBOTS", robotName},{"$NUMBER", app.getAchievementShippingQuantity(robotId) + ""}});
-			ShareAchieveDialog.show((UIPanel)GetComponentInChildren(typeof(UIPanel)), message, achivementText, null);
+			ShareAchieveDialog.show((UIPanel)GetComponentInChildren(typeof(UIPanel)), message, achievementText, null);
 		}else {
 			string tmp = (string) Localization.getString("shipping_badge_lock");
 			message = Format.replace(tmp, new Hash { {"$ROBOTS", robotName},{"$NUMBER", app.getAchievementShippingQuantity(robotId) + ""}});
@@ -469,14 +469,14 @@ public class DesignSceneController : AbstractSceneController {
 		if (!detailRobot) return;
 		int robotId = ((RobotData)detailRobot.GetComponent(typeof(RobotData))).robotId;
 		string robotName = ((string)((RobotData)detailRobot.GetComponent(typeof(RobotData))).getRobotPluralName());
-		string achivementText = app.getUnifyAchievementString (robotId);
+		string achievementText = app.getUnifyAchievementString (robotId);
 		
 		string message = null;
 		
 		if (app.user.unifiedPoolAhievement[robotId]) {
 			string tmp = (string) Localization.getString("unify_badge_unlock");
 			message = Format.replace(tmp, new Hash { { "$ROBOTS", robotName } });
-			ShareAchieveDialog.show((UIPanel)GetComponentInChildren(typeof(UIPanel)), message, achivementText, null);
+			ShareAchieveDialog.show((UIPanel)GetComponentInChildren(typeof(UIPanel)), message, achievementText, null);
 		}else {
 			string tmp = (string) Localization.getString("unify_badge_lock");
 			message = Format.replace(tmp, new Hash { {"$ROBOTS", robotName},{"$NUMBER", app.getAchievementUnifiedQuantity(robotId) + ""}});

@@ -99,13 +99,13 @@ public class Machine : MonoBehaviour
 		public virtual void checkUnifiedPoolAchievement (RobotData robotData)
 		{
 				if (app.checkUnifiedPoolAhievement (robotData.robotId)) {
-						GameObject more_oject = GameObject.Find ("MainSceneController");
-						if (more_oject) {
+						GameObject sceneController = GameObject.Find ("MainSceneController");
+						if (sceneController) {
 								string message = Localization.getString ("unify_achievement_notification") as string;
 								Boo.Lang.Hash param = new Boo.Lang.Hash ();
 								param.Add ("$ROBOTS", robotData.getRobotPluralName ());
 								string formattedMessage = Format.replace (message, param);
-								more_oject.SendMessage ("achieveNotification", formattedMessage);
+								sceneController.SendMessage ("achieveNotification", formattedMessage);
 						}
 				}
 		}

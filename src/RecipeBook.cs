@@ -20,8 +20,8 @@ public class RecipeBook:MonoBehaviour
 	{
 		// The seed is the whole seconds elapsed since this fixed UTC instant, so two runs started
 		// within the same second get the same sequence.
-		System.DateTime  duration = new System.DateTime(1970,1,1,8,0,0,System.DateTimeKind.Utc);   
-		UnityEngine.Random.seed = (int)(System.DateTime.UtcNow - duration).TotalSeconds;
+		System.DateTime  epoch = new System.DateTime(1970,1,1,8,0,0,System.DateTimeKind.Utc);   
+		UnityEngine.Random.seed = (int)(System.DateTime.UtcNow - epoch).TotalSeconds;
 		robotObjects = new Hashtable();
 		foreach(Recipe recipe in recipes){
 			Transform robot = recipe.robot;

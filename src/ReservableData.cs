@@ -76,13 +76,13 @@ public class ReservableData
 		
 		MemoryStream	memStream = new MemoryStream();
 		XmlSerializer 	xs = new XmlSerializer( GetType() );
-		XmlTextWriter 	XmlTextWriter = new XmlTextWriter( memStream, System.Text.Encoding.UTF8 );
+		XmlTextWriter 	writer = new XmlTextWriter( memStream, System.Text.Encoding.UTF8 );
 		
-		xs.Serialize( XmlTextWriter, this);
+		xs.Serialize( writer, this);
 		
 		// The writer is never flushed or closed before the buffer is read, so the result depends
 		// on what the writer has already pushed to memStream.
-		memStream = (MemoryStream)XmlTextWriter.BaseStream;
+		memStream = (MemoryStream)writer.BaseStream;
 		ret = UTF8ByteArrayToString( memStream.ToArray());
 		
 		return ret;

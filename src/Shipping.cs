@@ -60,14 +60,14 @@ public class Shipping:MonoBehaviour
 			if(app.factory.robots[i] != 0){
 				// Uses the prefab from recipeBookVintage looked up by index i, so recipe ids must
 				// match the index range up to ROBOT_VARIETY.
-				RobotData poolCountForUnify = (RobotData)app.recipeBookVintage.robots(i).gameObject.GetComponent("RobotData");
-				if(app.checkUnifiedPoolAhievement(poolCountForUnify.robotId)){
-					string  notificationString1 = (string)Localization.getString("unify_achievement_notification");
-					Boo.Lang.Hash map1 = new Boo.Lang.Hash();
-					map1.Add("$ROBOTS",poolCountForUnify.getRobotPluralName());
+				RobotData poolRobotData = (RobotData)app.recipeBookVintage.robots(i).gameObject.GetComponent("RobotData");
+				if(app.checkUnifiedPoolAhievement(poolRobotData.robotId)){
+					string  notificationString = (string)Localization.getString("unify_achievement_notification");
+					Boo.Lang.Hash map = new Boo.Lang.Hash();
+					map.Add("$ROBOTS",poolRobotData.getRobotPluralName());
 					
-					string notification1 =  Format.replace(notificationString1, map1);
-					mainSceneController.SendMessage("achieveNotification", notification1);
+					string notification =  Format.replace(notificationString, map);
+					mainSceneController.SendMessage("achieveNotification", notification);
 				}
 				break;
 			}
