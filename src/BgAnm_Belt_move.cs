@@ -25,7 +25,7 @@ public class BgAnm_Belt_move : UnityEngine.MonoBehaviour
 		nowPosition += UnityEngine.Vector3.right * UnityEngine.Time.deltaTime;
 		// Every 0.6 s of accumulated time the belt jumps back to its start, giving a looping
 		// conveyor.
-		if (!(beltmov <= 0.6f))
+		if (beltmov > 0.6f)
 		{
 			nowPosition = startPosition;
 			beltmov = 0;

@@ -17,7 +17,7 @@ public class BgAnm_Belt_roll : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		beltmov += UnityEngine.Time.deltaTime;
-		if (!(beltmov <= 0.6f)) beltmov = 0;
+		if (beltmov > 0.6f) beltmov = 0;
 		// Over one 0.6 s cycle the angle sweeps 0 to -90 degrees, then resets.
 		transform.rotation = startRotation * UnityEngine.Quaternion.AngleAxis(beltmov * -150, UnityEngine.Vector3.right);
 	}

@@ -15,7 +15,7 @@ public class BgAnm_SidePlate : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		cnt += UnityEngine.Time.deltaTime;
-		if (!(cnt <= 360)) cnt = 0;
+		if (cnt > 360) cnt = 0;
 		// Sways right and left by up to half a unit; cnt is in radians, so the 360 wrap causes a
 		// small jump.
 		transform.position = startPosition + UnityEngine.Vector3.right * UnityEngine.Mathf.Sin(cnt) / 2;

@@ -15,7 +15,7 @@ public class BgAnm_UpPlate : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		cnt += UnityEngine.Time.deltaTime * 1.5f;
-		if (!(cnt <= 360)) cnt = 0;
+		if (cnt > 360) cnt = 0;
 		// Bobs up and down by up to a sixth of a unit, starting at a phase of 180 radians.
 		transform.position = startPosition + UnityEngine.Vector3.up * UnityEngine.Mathf.Sin(cnt) / 6;
 	}

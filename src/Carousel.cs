@@ -75,7 +75,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 
 			// Moves at most one page per frame toward whichever neighbour is nearer, recoloring
 			// the dots.
-			if (!(nDist <= bDist))
+			if (nDist > bDist)
 			{
 				TweenColor.Begin(((UISlicedSprite) pagers[currentPosition].GetComponentInChildren(typeof(UISlicedSprite))).gameObject, 0.2f, UnityEngine.Color.black);
 				currentPosition--;
@@ -83,7 +83,7 @@ public class Carousel : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (!(nDist <= fDist))
+				if (nDist > fDist)
 				{
 					TweenColor.Begin(((UISlicedSprite) pagers[currentPosition].GetComponentInChildren(typeof(UISlicedSprite))).gameObject, 0.2f, UnityEngine.Color.black);
 					currentPosition++;
@@ -133,9 +133,9 @@ public class Carousel : UnityEngine.MonoBehaviour
 			float dist = UnityEngine.Vector3.Distance(prevPos, transform.localPosition);
 			// A release faster than swipeVelocity units per second turns the page, unless a jump
 			// is already pending.
-			if (deltaTime != 0 && toPageNumber == -1 && !(dist / deltaTime <= swipeVelocity))
+			if (deltaTime != 0 && toPageNumber == -1 && dist / deltaTime > swipeVelocity)
 			{
-				if (!(prevPos.x - transform.localPosition.x <= 0))
+				if (prevPos.x - transform.localPosition.x > 0)
 				{
 					if (currentPosition > 0) toPageNumber = currentPosition - 1;
 				}

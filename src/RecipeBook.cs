@@ -193,7 +193,7 @@ public class RecipeBook:MonoBehaviour
 		// first check only when 6.2 ≤ 5, fails, then passes 6.2 ≤ 8 and picks the second.
 		float dice = UnityEngine.Random.value * this.sumProbability;
 		foreach(Recipe recipe in recipeSet){
-			if(!(dice > sum + recipe.probability)){
+			if(dice <= sum + recipe.probability){
 				// A rejected pick is not redrawn; the loop keeps going and every later recipe's
 				// window also contains the dice, so the next recipe that checkRobot allows is
 				// taken.
