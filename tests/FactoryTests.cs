@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The factory floor of Main: shipping (job 5) and the robots (job 6).
+// The factory floor of Main: shipping and the robots.
 public class FactoryTests
 {
 	static int[] Robots(params int[] idAndCount)

@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// What the screen shows around the game: dialogs and leaving (job 11), viewports and banner (job 12), the look of a scene (job 13).
+// What the screen shows around the game: dialogs and leaving, viewports and banner, the look of a scene.
 public class ScreenTests
 {
 	static int Count(string text, string part)
