@@ -37,7 +37,4 @@ public class AchievementNotification : MonoBehaviour {
 		// Called when the fade finishes; the pop-up removes itself.
 		Destroy(gameObject);
 	}
-
-	public virtual void Main () {
-	}
 }

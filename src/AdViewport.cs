@@ -34,8 +34,4 @@ public class AdViewport : UnityEngine.MonoBehaviour
 			camera.rect = rect;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

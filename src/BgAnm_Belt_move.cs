@@ -32,8 +32,4 @@ public class BgAnm_Belt_move : UnityEngine.MonoBehaviour
 		}
 		transform.position = nowPosition;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

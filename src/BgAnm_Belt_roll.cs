@@ -21,8 +21,4 @@ public class BgAnm_Belt_roll : UnityEngine.MonoBehaviour
 		// Over one 0.6 s cycle the angle sweeps 0 to -90 degrees, then resets.
 		transform.rotation = startRotation * UnityEngine.Quaternion.AngleAxis(beltmov * -150, UnityEngine.Vector3.right);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -21,8 +21,4 @@ public class BgAnm_Gard : UnityEngine.MonoBehaviour
 		// Eases toward the target each frame; a larger openSpeed closes the gap faster.
 		transform.rotation = UnityEngine.Quaternion.Lerp(transform.rotation, targetRotation, openSpeed * UnityEngine.Time.deltaTime);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -32,8 +32,4 @@ public class BgAnm_Gear : UnityEngine.MonoBehaviour
 		cnt = (!rollSwitch ? -1 : 1);
 		transform.rotation = startRotation * UnityEngine.Quaternion.AngleAxis(beltmov * cnt, UnityEngine.Vector3.forward);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -20,8 +20,4 @@ public class BgAnm_SidePlate : UnityEngine.MonoBehaviour
 		// small jump.
 		transform.position = startPosition + UnityEngine.Vector3.right * UnityEngine.Mathf.Sin(cnt) / 2;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -19,8 +19,4 @@ public class BgAnm_UpPlate : UnityEngine.MonoBehaviour
 		// Bobs up and down by up to a sixth of a unit, starting at a phase of 180 radians.
 		transform.position = startPosition + UnityEngine.Vector3.up * UnityEngine.Mathf.Sin(cnt) / 6;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -177,8 +177,4 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 			UnityEngine.Object.Destroy(n.gameObject);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -155,8 +155,4 @@ public class Carousel : UnityEngine.MonoBehaviour
 		// The SpringPosition is turned off so it does not fight the lerp toward the target page.
 		if (springPosition) springPosition.enabled = false;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

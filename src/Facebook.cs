@@ -8,8 +8,4 @@ public class Facebook : UnityEngine.MonoBehaviour
 		UnityEngine.Application.OpenURL(facebookUri);
 		UnityEngine.Debug.Log("Post to Facebook");
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -27,8 +27,4 @@ public class GameViewport : UnityEngine.MonoBehaviour
 			camera.rect = rect;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

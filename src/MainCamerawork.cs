@@ -34,8 +34,4 @@ public class MainCamerawork : UnityEngine.MonoBehaviour
 			transform.rotation = UnityEngine.Quaternion.Lerp(transform.rotation, defaultRotation, rotationDamping * UnityEngine.Time.deltaTime);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

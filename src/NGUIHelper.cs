@@ -11,8 +11,4 @@ public class NGUIHelper : UnityEngine.MonoBehaviour
 		obj.transform.localRotation = UnityEngine.Quaternion.identity;
 		return obj;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

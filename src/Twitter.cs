@@ -9,8 +9,4 @@ public class Twitter : UnityEngine.MonoBehaviour
 		UnityEngine.Application.OpenURL(twitterUrl);
 		UnityEngine.Debug.Log("Post to Twitter");
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

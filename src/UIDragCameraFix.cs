@@ -14,8 +14,4 @@ public class UIDragCameraFix : UnityEngine.MonoBehaviour
 		// Momentum scales by the inverse ratio, staying in screen terms.
 		draggableCamera.momentumAmount = draggableCamera.momentumAmount * (1f * UnityEngine.Screen.height / guiRoot.manualHeight);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }
