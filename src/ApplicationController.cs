@@ -44,7 +44,7 @@ public class ApplicationController:MonoBehaviour {
 		return instance;
 	}
 	
-	public void OnApplicationPause (System.Boolean paused) {
+	public void OnApplicationPause (bool paused) {
 		if(paused){
 			Debug.Log("Into Pause");
 		}else{
@@ -56,7 +56,7 @@ public class ApplicationController:MonoBehaviour {
 		Debug.Log("Application Quit");
 	}
 	
-	public void OnLevelWasLoaded (System.Int32 level) {
+	public void OnLevelWasLoaded (int level) {
 	}
 
 	public void init(){

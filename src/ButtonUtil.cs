@@ -88,7 +88,6 @@ public class ButtonUtil : UnityEngine.MonoBehaviour
 		icon.parent = button.transform;
 		icon.transform.localPosition = new UnityEngine.Vector3(position.x, position.y, z);
 		icon.localScale = scale;
-		icon.transform.localScale = scale;
 		icon.transform.localRotation = rotation;
 		UISlicedSprite background = (UISlicedSprite) button.GetComponentInChildren(typeof(UISlicedSprite));
 		if (background)

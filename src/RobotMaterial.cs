@@ -9,7 +9,7 @@ public class RobotMaterial:MonoBehaviour
 	public int cost;
 	public string iconName;
 	
-	public virtual System.Object getDisplayName() {
+	public virtual object getDisplayName() {
 		// An empty label falls back to the raw displayName.
 		return string.IsNullOrEmpty(localizedDisplayNameLabel)? displayName:Localization.getString(localizedDisplayNameLabel);
 	}
