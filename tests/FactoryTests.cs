@@ -102,12 +102,13 @@ public class FactoryTests
 			Vector3 start = robot.position;
 			bool acted = false, clear = false;
 			float walked = 0;
-			// Its action comes every 5 to 15 seconds; then wait until the machine does not hide it from the camera.
+			// Its action comes every 5 to 15 seconds; then wait until the machine does not hide it from the camera
+			// and it is clear of the walls and the belt, which would take it from the finger.
 			for (int i = 0; i < 60 && !(acted && clear); i++)
 			{
 				p.Run("wait 0.5");
 				acted |= robot.animation.IsPlaying("action");
-				clear = Mathf.Abs(robot.position.x) > 2 || robot.position.z < 0;
+				clear = (Mathf.Abs(robot.position.x) > 2 || robot.position.z < 0) && Mathf.Abs(robot.position.x) < 5 && Mathf.Abs(robot.position.z + 0.5f) < 4.5f;
 				walked = Mathf.Max(walked, Vector3.Distance(start, robot.position));
 				Assert.InRange(robot.position.x, -6, 6);
 				Assert.InRange(robot.position.z, -6, 6);
